@@ -425,7 +425,7 @@ public class EnemyStats : MonoBehaviour
 
             // A missile that is already destroyed or a dead target is ignored. The damage type
             // picks the missileDamage code.
-            if (col.GetComponent<SpellDamage>().damageType == SpellDamage.DamageType.Default && !col.GetComponent<SpellDamage>().destroyed && health > 0)
+            if (col.GetComponent<SpellDamage>().damageType == SpellDamage.DamageType.Pure && !col.GetComponent<SpellDamage>().destroyed && health > 0)
             {
                 // Without a damagePosition flag the number is shown at the missile. With it the
                 // number is shown at this enemy's DamagePosition.

@@ -4,6 +4,48 @@ using UnityEngine.UI;
 
 public partial class HeroMagic : MonoBehaviour
 {
+    private HeroController HC;
+    private HeroStats HS;
+
+    [Header("СКИЛЛЫ")]
+    public bool FireSword_1, FireSword_2, FireSword_3;
+    public bool IceSword_1, IceSword_2, IceSword_3;
+    public bool LightningSword_1, LightningSword_2, LightningSword_3;
+    public bool PoisSword_1, PoisSword_2, PoisSword_3;
+    public bool FireHammer_1, FireHammer_2, FireHammer_3;
+    public bool IceHammer_1, IceHammer_2, IceHammer_3;
+    public bool LightningHammer_1, LightningHammer_2, LightningHammer_3;
+    public bool EarthHammer_1, EarthHammer_2, EarthHammer_3;
+    public bool FireDagger_1, FireDagger_2, FireDagger_3;
+    public bool iceDagger_1, iceDagger_2, iceDagger_3;
+    public bool LightningDagger_1, LightningDagger_2, LightningDagger_3;
+    public bool bloodDagger_1, bloodDagger_2, bloodDagger_3;
+    public bool fireSpear_1, fireSpear_2, fireSpear_3;
+    public bool iceSpear_1, iceSpear_2, iceSpear_3;
+    public bool lightningSpear_1, lightningSpear_2, lightningSpear_3;
+    public bool LaserSpear_1, LaserSpear_2, LaserSpear_3;
+    public bool pistol_1, pistol_2, pistol_3;
+    public bool sound_1, sound_2, sound_3;
+    public bool Skill_1_CD, Skill_2_CD, Skill_3_CD;
+
+    [Header("РУНЫ")]
+    public GameObject FireSwordRune, iceSwordRune, lightningSwordRune, PoisSwordRune;
+    public GameObject fireHammerRune, iceHammerRune, lightningHammerRune, earthHammerRune;
+    public GameObject fireDaggerRune, iceDaggerRune, lightningDaggerRune, bloodDaggerRune;
+    public GameObject fireSpearRune, iceSpearRune, lightningSpearRune, LaserSpearRune;
+    public GameObject pistolScript;
+
+    [Header("ОБЪЕКТЫ СКИЛЛОВ")]
+    public GameObject spearFire_1, LaserSkill_1, CurrentLaserSkill_1, hamIce_5, hamLight_5;
+    public Transform LaserSkill_1_spawn;
+    public AudioClip FireSword_1_Sound, hamLightCast_5;
+
+    void Start()
+    {
+        HC = GetComponent<HeroController>();
+        HS = GetComponent<HeroStats>();
+    }
+
     void SKILL_3_COOLDOWN()
     {
         // Marks skill 3 as cooling down for the whole hero, so every rune and the pistol show the

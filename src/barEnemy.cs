@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
 
 /// <summary>
 /// Follows one enemy with a status icon or health bar and removes itself once its effect ends or

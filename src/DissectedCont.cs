@@ -1,0 +1,25 @@
+using UnityEngine;
+
+/// <summary>
+/// The parts other scripts use: the ice slow and aggro.
+/// </summary>
+public class DissectedCont : MonoBehaviour
+{
+  public bool agr;
+
+  public float speed;
+  public float startSpeed;
+
+  void Start()
+  {
+    startSpeed = speed;
+  }
+
+  public void AGR()
+  {
+    if (!agr)
+    {
+      agr = true;
+    }
+  }
+}

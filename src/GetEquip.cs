@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class GetEquip : MonoBehaviour
+{
+    public GameObject itemScript;
+    public int Number;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ItemScript : MonoBehaviour
+{
+    public int number;
+}

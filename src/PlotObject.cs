@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PlotObject : MonoBehaviour
+{
+    public bool isTrue;
+}

@@ -1,0 +1,25 @@
+using UnityEngine;
+
+/// <summary>
+/// The parts other scripts use: the ice slow and aggro.
+/// </summary>
+public class iceFearCont : MonoBehaviour
+{
+  private bool agr;
+
+  public float moveObjSpeed;
+  public float startSpeed;
+
+  void Start()
+  {
+    startSpeed = moveObjSpeed;
+  }
+
+  public void AGR()
+  {
+    if (!agr)
+    {
+      agr = true;
+    }
+  }
+}

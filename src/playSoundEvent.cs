@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class playSoundEvent : MonoBehaviour
+{
+    public GameObject hero;
+}

@@ -1,0 +1,71 @@
+// Stand-in for the Unity engine: a plain replacement holding only what the game's scripts use.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public sealed class GameObject : Object
+    {
+        internal readonly List<Component> components = new List<Component>();
+        internal bool isPrefab;
+        public bool activeSelf { get; internal set; } = true;
+        public string tag = "Untagged";
+        public int layer;
+        public Transform transform { get; }
+        public GameObject gameObject { get { return this; } }
+
+        public GameObject() : this("New Game Object") { }
+        public GameObject(string name)
+        {
+            this.name = name;
+            transform = new Transform();
+            transform.gameObject = this;
+            components.Add(transform);
+            Engine.objects.Add(this);
+        }
+
+        public void SetActive(bool value) { activeSelf = value; }
+
+        public T GetComponent<T>() where T : class
+        {
+            foreach (Component c in components)
+                if (c is T t) return t;
+            return null;
+        }
+
+        public T AddComponent<T>() where T : Component, new()
+        {
+            var c = new T();
+            c.gameObject = this;
+            components.Add(c);
+            return c;
+        }
+
+        /// <summary>Calls the method of that name on every component of this object.</summary>
+        public void SendMessage(string methodName, object value = null)
+        {
+            if (!Engine.InScene(this)) return;
+            foreach (Component c in components.ToArray())
+                Engine.Call(c, methodName, value);
+        }
+
+        internal bool IsAsset
+        {
+            get
+            {
+                for (Transform t = transform; t != null; t = t.parent)
+                    if (t.gameObject.isPrefab) return true;
+                return false;
+            }
+        }
+
+        internal bool ActiveInHierarchy
+        {
+            get
+            {
+                for (Transform t = transform; t != null; t = t.parent)
+                    if (!t.gameObject.activeSelf) return false;
+                return true;
+            }
+        }
+    }
+}
