@@ -25,6 +25,14 @@ namespace UnityEngine
 
         public void SetActive(bool value) { activeSelf = value; }
 
+        /// <summary>The first active object of the scene with that name, or null.</summary>
+        public static GameObject Find(string name)
+        {
+            foreach (GameObject go in Engine.objects)
+                if (go.name == name && Engine.InScene(go)) return go;
+            return null;
+        }
+
         public T GetComponent<T>() where T : class
         {
             foreach (Component c in components)
