@@ -8,7 +8,7 @@ using UnityEngine.UI;
 /// with the prefabs it spawns, and the world objects. Placeholders stand for art and sound: blank
 /// objects and clips with a name. Prefabs are kept out of the frames until instantiated.
 /// </summary>
-public class Scene
+public partial class Scene
 {
     public GameObject hero, canvas, worldCanvas, room, ground, cam;
     public HeroController HC;
