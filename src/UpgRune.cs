@@ -137,7 +137,7 @@ public class UpgRune : MonoBehaviour {
                 // Russian, Ukrainian and Belarusian system languages get the Russian unit word.
                 // Every other language gets the English one.
                 if (Application.systemLanguage != SystemLanguage.Russian && Application.systemLanguage != SystemLanguage.Ukrainian && Application.systemLanguage != SystemLanguage.Belarusian) {
-                    runeShardText.text = "" + text_1 + " 1 psc. (" + runeShardObj.GetComponent<ItemScript>().number + ")";
+                    runeShardText.text = "" + text_1 + " 1 pcs. (" + runeShardObj.GetComponent<ItemScript>().number + ")";
                     powderText.text = "" + text_2 + " 2 pcs. (" + powderObj.GetComponent<ItemScript>().number + ")";
                 } else {
                     runeShardText.text = "" + text_1 + " 1 шт. (" + runeShardObj.GetComponent<ItemScript>().number + ")";
@@ -177,7 +177,7 @@ public class UpgRune : MonoBehaviour {
                 damageText.text = "" + runeObj.GetComponent<runeScript>().lvl_1_DmgCountText;
 
                 if (Application.systemLanguage != SystemLanguage.Russian && Application.systemLanguage != SystemLanguage.Ukrainian && Application.systemLanguage != SystemLanguage.Belarusian) {
-                    runeShardText.text = "" + text_1 + " 2 psc. (" + runeShardObj.GetComponent<ItemScript>().number + ")";
+                    runeShardText.text = "" + text_1 + " 2 pcs. (" + runeShardObj.GetComponent<ItemScript>().number + ")";
                     powderText.text = "" + text_2 + " 3 pcs. (" + powderObj.GetComponent<ItemScript>().number + ")";
                 } else {
                     runeShardText.text = "" + text_1 + " 2 шт. (" + runeShardObj.GetComponent<ItemScript>().number + ")";
@@ -209,7 +209,7 @@ public class UpgRune : MonoBehaviour {
                 damageText.text = "" + runeObj.GetComponent<runeScript>().lvl_2_DmgCountText;
 
                 if (Application.systemLanguage != SystemLanguage.Russian && Application.systemLanguage != SystemLanguage.Ukrainian && Application.systemLanguage != SystemLanguage.Belarusian) {
-                    runeShardText.text = "" + text_1 + " 3 psc. (" + runeShardObj.GetComponent<ItemScript>().number + ")";
+                    runeShardText.text = "" + text_1 + " 3 pcs. (" + runeShardObj.GetComponent<ItemScript>().number + ")";
                     powderText.text = "" + text_2 + " 4 pcs. (" + powderObj.GetComponent<ItemScript>().number + ")";
                 } else {
                     runeShardText.text = "" + text_1 + " 3 шт. (" + runeShardObj.GetComponent<ItemScript>().number + ")";
@@ -241,7 +241,7 @@ public class UpgRune : MonoBehaviour {
                 damageText.text = "" + runeObj.GetComponent<runeScript>().lvl_3_DmgCountText;
 
                 if (Application.systemLanguage != SystemLanguage.Russian && Application.systemLanguage != SystemLanguage.Ukrainian && Application.systemLanguage != SystemLanguage.Belarusian) {
-                    runeShardText.text = "" + text_1 + " 4 psc. (" + runeShardObj.GetComponent<ItemScript>().number + ")";
+                    runeShardText.text = "" + text_1 + " 4 pcs. (" + runeShardObj.GetComponent<ItemScript>().number + ")";
                     powderText.text = "" + text_2 + " 5 pcs. (" + powderObj.GetComponent<ItemScript>().number + ")";
                 } else {
                     runeShardText.text = "" + text_1 + " 4 шт. (" + runeShardObj.GetComponent<ItemScript>().number + ")";
@@ -273,7 +273,7 @@ public class UpgRune : MonoBehaviour {
                 damageText.text = "" + runeObj.GetComponent<runeScript>().lvl_4_DmgCountText;
 
                 if (Application.systemLanguage != SystemLanguage.Russian && Application.systemLanguage != SystemLanguage.Ukrainian && Application.systemLanguage != SystemLanguage.Belarusian) {
-                    runeShardText.text = "" + text_1 + " 5 psc. (" + runeShardObj.GetComponent<ItemScript>().number + ")";
+                    runeShardText.text = "" + text_1 + " 5 pcs. (" + runeShardObj.GetComponent<ItemScript>().number + ")";
                     powderText.text = "" + text_2 + " 6 pcs. (" + powderObj.GetComponent<ItemScript>().number + ")";
                 } else {
                     runeShardText.text = "" + text_1 + " 5 шт. (" + runeShardObj.GetComponent<ItemScript>().number + ")";
@@ -338,7 +338,7 @@ public class UpgRune : MonoBehaviour {
             // addMat.
             if (runeObj.GetComponent<runeScript>().runeLevel == 0) {
                 if (Application.systemLanguage != SystemLanguage.Russian && Application.systemLanguage != SystemLanguage.Ukrainian && Application.systemLanguage != SystemLanguage.Belarusian) {
-                    runeShardText.text = "" + text_1 + " 1 psc. (" + runeShardObj.GetComponent<ItemScript>().number + ")";
+                    runeShardText.text = "" + text_1 + " 1 pcs. (" + runeShardObj.GetComponent<ItemScript>().number + ")";
                     powderText.text = "" + text_2 + " 2 pcs. (" + powderObj.GetComponent<ItemScript>().number + ")";
                     addMatText.text = "" + text_3 + " 1 pcs. (" + addMat.GetComponent<ItemScript>().number + ")";
                 }
@@ -382,7 +382,7 @@ public class UpgRune : MonoBehaviour {
                 damageText.text = "" + runeObj.GetComponent<runeScript>().lvl_1_DmgCountText;
 
                 if (Application.systemLanguage != SystemLanguage.Russian && Application.systemLanguage != SystemLanguage.Ukrainian && Application.systemLanguage != SystemLanguage.Belarusian) {
-                    runeShardText.text = "" + text_1 + " 2 psc. (" + runeShardObj.GetComponent<ItemScript>().number + ")";
+                    runeShardText.text = "" + text_1 + " 2 pcs. (" + runeShardObj.GetComponent<ItemScript>().number + ")";
                     powderText.text = "" + text_2 + " 3 pcs. (" + powderObj.GetComponent<ItemScript>().number + ")";
                     addMatText.text = "" + text_3 + " 2 pcs. (" + addMat.GetComponent<ItemScript>().number + ")";
                 }
@@ -425,7 +425,7 @@ public class UpgRune : MonoBehaviour {
                 damageText.text = "" + runeObj.GetComponent<runeScript>().lvl_2_DmgCountText;
 
                 if (Application.systemLanguage != SystemLanguage.Russian && Application.systemLanguage != SystemLanguage.Ukrainian && Application.systemLanguage != SystemLanguage.Belarusian) {
-                    runeShardText.text = "" + text_1 + " 3 psc. (" + runeShardObj.GetComponent<ItemScript>().number + ")";
+                    runeShardText.text = "" + text_1 + " 3 pcs. (" + runeShardObj.GetComponent<ItemScript>().number + ")";
                     powderText.text = "" + text_2 + " 4 pcs. (" + powderObj.GetComponent<ItemScript>().number + ")";
                     addMatText.text = "" + text_3 + " 3 pcs. (" + addMat.GetComponent<ItemScript>().number + ")";
                 }
@@ -468,7 +468,7 @@ public class UpgRune : MonoBehaviour {
                 damageText.text = "" + runeObj.GetComponent<runeScript>().lvl_3_DmgCountText;
 
                 if (Application.systemLanguage != SystemLanguage.Russian && Application.systemLanguage != SystemLanguage.Ukrainian && Application.systemLanguage != SystemLanguage.Belarusian) {
-                    runeShardText.text = "" + text_1 + " 4 psc. (" + runeShardObj.GetComponent<ItemScript>().number + ")";
+                    runeShardText.text = "" + text_1 + " 4 pcs. (" + runeShardObj.GetComponent<ItemScript>().number + ")";
                     powderText.text = "" + text_2 + " 5 pcs. (" + powderObj.GetComponent<ItemScript>().number + ")";
                     addMatText.text = "" + text_3 + " 4 pcs. (" + addMat.GetComponent<ItemScript>().number + ")";
                 }
@@ -511,7 +511,7 @@ public class UpgRune : MonoBehaviour {
                 damageText.text = "" + runeObj.GetComponent<runeScript>().lvl_4_DmgCountText;
 
                 if (Application.systemLanguage != SystemLanguage.Russian && Application.systemLanguage != SystemLanguage.Ukrainian && Application.systemLanguage != SystemLanguage.Belarusian) {
-                    runeShardText.text = "" + text_1 + " 5 psc. (" + runeShardObj.GetComponent<ItemScript>().number + ")";
+                    runeShardText.text = "" + text_1 + " 5 pcs. (" + runeShardObj.GetComponent<ItemScript>().number + ")";
                     powderText.text = "" + text_2 + " 6 pcs. (" + powderObj.GetComponent<ItemScript>().number + ")";
                     addMatText.text = "" + text_3 + " 5 pcs. (" + addMat.GetComponent<ItemScript>().number + ")";
                 }
