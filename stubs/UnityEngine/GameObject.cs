@@ -55,25 +55,5 @@ namespace UnityEngine
             foreach (Component c in components.ToArray())
                 Engine.Call(c, methodName, value);
         }
-
-        internal bool IsAsset
-        {
-            get
-            {
-                for (Transform t = transform; t != null; t = t.parent)
-                    if (t.gameObject.isPrefab) return true;
-                return false;
-            }
-        }
-
-        internal bool ActiveInHierarchy
-        {
-            get
-            {
-                for (Transform t = transform; t != null; t = t.parent)
-                    if (!t.gameObject.activeSelf) return false;
-                return true;
-            }
-        }
     }
 }
