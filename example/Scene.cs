@@ -39,6 +39,7 @@ public partial class Scene
         s.BuildCanvas();
         s.BuildHero();
         s.BuildEnemies();
+        s.BuildCombat();
         return s;
     }
 
