@@ -109,6 +109,7 @@ public class HeroController : MonoBehaviour
     private float iceDuration;
     private float stepTimer;
     private float stepDuration = 0.25f;
+    private float watTimer;
 
     void Start()
     {
@@ -144,6 +145,12 @@ public class HeroController : MonoBehaviour
                 BAR.barObject.SetActive(false);
                 IceDestroy();
             }
+        }
+        // Entry splashes come back 0.2 s after TransRoom turns them off, as SwampGuardCont does.
+        if (!startWatSplash)
+        {
+            watTimer += Time.deltaTime;
+            if (watTimer >= 0.2f) { startWatSplash = true; watTimer = 0; }
         }
         if (stepCd)
         {

@@ -143,4 +143,73 @@ public class HeroCombatTests
         Scene.Contact(s.damageTaken, "OnTriggerStay2D", s.giantHead);
         Assert.Equal(170f, s.hero.transform.position.x, 3);
     }
+
+    //-------------------------------7. ЗЕМЛЯ И ШАГИ---------------------------------
+    [Fact]
+    public void LandingEndsKickDownAndHighJumpOnceLeavingGroundsAndStepsSoundBySurface()
+    {
+        Scene s = TestScene.Start();
+        AudioSource speaker = s.canvas.GetComponent<AudioSource>();
+        s.HC.cooldownAttackBool = s.HC.kickDown = s.HC.highJump = s.HC.HJcd = true;
+        s.hero.GetComponent<Rigidbody2D>().velocity = new Vector2(0, -60);
+        Scene.Contact(s.groundCheck, "OnTriggerEnter2D", s.ground);
+        Scene.Contact(s.groundCheck, "OnTriggerStay2D", s.ground);
+        Scene.Contact(s.groundCheck, "OnTriggerStay2D", s.ground);
+        Assert.Single(speaker.played, c => c == s.HC.landing);
+        Assert.True(s.HC.OnGround && !s.HC.cooldownAttackBool && !s.HC.kickDown && !s.HC.highJump && !s.HC.HJcd);
+        Assert.Equal(0, s.hero.GetComponent<Rigidbody2D>().velocity.y);
+        Assert.False(s.hero.GetComponent<Animator>().GetBool("Sneak"));
+
+        Scene.Contact(s.groundCheck, "OnTriggerExit2D", s.ground);
+        Assert.True(!s.HC.OnGround && s.HC.OnG);
+        Scene.Contact(s.groundCheck, "OnTriggerStay2D", s.ground);
+        Assert.True(s.HC.OnGround && !s.HC.OnG);
+
+        Scene.Contact(s.steps, "OnTriggerEnter2D", s.stepSurface);
+        Scene.Contact(s.steps, "OnTriggerEnter2D", s.stepSurface);
+        Assert.Matches("^step_[123]$", speaker.played.Last().name);
+        Assert.Equal(3, speaker.played.Count);
+        Engine.Run(0.3f);
+        Scene.Contact(s.steps, "OnTriggerEnter2D", s.stepSurface);
+        Scene.Contact(s.steps, "OnTriggerEnter2D", s.stoneSurface);
+        Scene.Contact(s.steps, "OnTriggerEnter2D", s.stoneSurface);
+        Assert.Equal(6, speaker.played.Count);
+        Assert.All(speaker.played.Skip(4), c => Assert.Matches("^stoneStep_[123]$", c.name));
+    }
+
+    [Fact]
+    public void HardLandingAt70LocksSneakAndSwampSplashesAtTheWaterLine()
+    {
+        Scene s = TestScene.Start();
+        Animator anim = s.hero.GetComponent<Animator>();
+        Rigidbody2D body = s.hero.GetComponent<Rigidbody2D>();
+        body.velocity = new Vector2(0, -69.9f);
+        Scene.Contact(s.groundCheck, "OnTriggerEnter2D", s.ground);
+        Assert.False(anim.GetBool("Sneak"));
+        body.velocity = new Vector2(42, -56);
+        s.HC.damageTaken = true;
+        Scene.Contact(s.groundCheck, "OnTriggerEnter2D", s.ground);
+        Assert.False(anim.GetBool("Sneak"));
+        s.HC.damageTaken = false;
+        Scene.Contact(s.groundCheck, "OnTriggerEnter2D", s.ground);
+        Assert.True(anim.GetBool("Sneak"));
+        Scene.Contact(s.groundCheck, "OnTriggerExit2D", s.ground);
+        Assert.False(s.HC.OnG);
+
+        body.velocity = new Vector2(0, 0);
+        s.hero.transform.position = new Vector3(-55, -2, 0);
+        s.HC.startWatSplash = false;
+        Scene.Contact(s.groundCheck, "OnTriggerEnter2D", s.swamp);
+        Assert.Null(GameObject.Find("WaterSplash(Clone)"));
+        Engine.Run(0.2f);
+        Scene.Contact(s.groundCheck, "OnTriggerEnter2D", s.swamp);
+        GameObject splash = GameObject.Find("WaterSplash(Clone)");
+        Assert.Equal((-55f, 1f), (splash.transform.position.x, splash.transform.position.y));
+        Assert.Equal("waterSplash", Last(s));
+        Object.Destroy(splash);
+        s.HC.startWatSplash = false;
+        Engine.Frame();
+        Scene.Contact(s.groundCheck, "OnTriggerExit2D", s.swamp);
+        Assert.NotNull(GameObject.Find("WaterSplash(Clone)"));
+    }
 }
