@@ -1,6 +1,9 @@
+using System;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
+using Object = UnityEngine.Object;
 
 public class HeroCombatTests
 {
@@ -211,5 +214,106 @@ public class HeroCombatTests
         Engine.Frame();
         Scene.Contact(s.groundCheck, "OnTriggerExit2D", s.swamp);
         Assert.NotNull(GameObject.Find("WaterSplash(Clone)"));
+    }
+
+    //-------------------------------8. МАГИЯ---------------------------------
+    [Fact]
+    public void FireSpear1SpawnsRunesTimesDamageChargesStaminaAndLocksSlot1ForEveryWeapon()
+    {
+        Scene s = TestScene.Start();
+        s.HC.leftM = true;
+        s.HM.UseFireSpear_1();
+        GameObject fire = GameObject.Find("spearFire_1(Clone)");
+        SpellDamage sd = fire.GetComponent<SpellDamage>();
+        Assert.Equal((20f, 1, s.hero), (sd.damage, sd.SkillLevel, sd.hero));
+        Assert.Same(s.hero.transform, fire.transform.parent);
+        Assert.Equal(-4, fire.transform.position.x, 3);
+        Assert.Equal(75, s.HS.stamina);
+        Assert.True(s.HM.fireSpear_1 && s.HC.UseMagic && s.HM.Skill_1_CD && s.HC.RotateLeft);
+        Assert.All(s.runes, r => Assert.True(r.GetComponent<runeScript>().Skill_1_CooldownImage.gameObject.activeSelf));
+        Assert.True(s.pistol.GetComponent<PistolSkills>().Skill_1_CooldownImage.gameObject.activeSelf);
+        Assert.False(s.runes[0].GetComponent<runeScript>().Skill_2_CooldownImage.gameObject.activeSelf);
+
+        s.hero.SendMessage("OffMagic");
+        Engine.Frame();
+        Assert.True(fire == null);
+        s.HM.UseIceSword_1();
+        Assert.False(s.HM.IceSword_1 || s.HC.UseMagic);
+        s.HM.UseIceSword_2();
+        Assert.True(s.HM.IceSword_2);
+
+        s.HM.OffMagic();
+        s.HM.Skill_1_CD = false;
+        s.HM.UseLaserSpear_1();
+        GameObject laser = GameObject.Find("LaserSkill_1(Clone)");
+        Assert.Equal(20f, laser.GetComponent<SpellDamage>().damage);
+        Assert.Equal(50, s.HS.stamina);
+        s.HM.OffMagic();
+        Engine.Frame();
+        Assert.True(laser == null && !s.HM.LaserSpear_1 && !s.HC.UseMagic);
+    }
+
+    [Fact]
+    public void CastGuardWalksEachConditionWarnsOnNoStaminaAndTurnsTheHero()
+    {
+        Scene s = TestScene.Start();
+        PistolSkills pistol = s.pistol.GetComponent<PistolSkills>();
+        GameObject warning = s.canv.staminaLowWarning;
+        Assert.Same(s.pistol, s.HM.pistolScript);
+        var conditions = new Action<bool>[] {
+            v => s.HC.attack = v, v => s.HC.cooldownAttackBool = v, v => s.HC.roll = v, v => s.HC.HJcd = v,
+            v => s.HC.damageTaken = v, v => s.HC.ice = v, v => s.HC.Dead = v, v => s.HC.UseMagic = v,
+            v => s.HC.kickDown = v, v => s.HM.Skill_3_CD = v };
+        s.HS.stamina = 0;
+        foreach (Action<bool> set in conditions)
+        {
+            set(true);
+            pistol.Skill_3();
+            set(false);
+            Assert.False(s.HM.pistol_3 || warning.activeSelf);
+        }
+        pistol.Skill_3();
+        Assert.True(warning.activeSelf && !s.HM.pistol_3 && !s.HC.UseMagic);
+
+        s.HS.stamina = 0.1f;
+        s.HC.leftM = true;
+        pistol.Skill_3();
+        Assert.True(s.HM.pistol_3 && s.HC.UseMagic && s.HC.RotateLeft);
+        Assert.Equal(-4, s.HM.LaserSkill_1_spawn.position.x, 3);
+        s.HM.OffMagic();
+        s.HC.leftM = false;
+        s.HC.rightM = true;
+        pistol.Skill_1();
+        Assert.True(s.HM.pistol_1 && !s.HC.RotateLeft);
+        Assert.Equal(4, s.HM.LaserSkill_1_spawn.position.x, 3);
+        s.HM.OffMagic();
+        pistol.Skill_2();
+        Assert.True(s.HM.pistol_2);
+    }
+
+    [Fact]
+    public void EveryCastRaisesOnlyItsOwnFlagIsLockedOnlyByItsSlotAndOffMagicClearsAll()
+    {
+        Scene s = TestScene.Start();
+        FieldInfo[] cds = { null, typeof(HeroMagic).GetField("Skill_1_CD"), typeof(HeroMagic).GetField("Skill_2_CD"), typeof(HeroMagic).GetField("Skill_3_CD") };
+        FieldInfo[] flags = typeof(HeroMagic).GetFields().Where(f => f.FieldType == typeof(bool) && f.DeclaringType == typeof(HeroMagic) && !cds.Contains(f)).ToArray();
+        MethodInfo[] casts = typeof(HeroMagic).GetMethods().Where(m => m.Name.StartsWith("Use") || m.Name.StartsWith("use")).ToArray();
+        Assert.Equal(51, casts.Length);
+        foreach (MethodInfo cast in casts)
+        {
+            int slot = cast.Name.Last() - '0';
+            for (int i = 1; i <= 3; i++) cds[i].SetValue(s.HM, i == slot);
+            cast.Invoke(s.HM, null);
+            Assert.False(s.HC.UseMagic, cast.Name);
+            cds[slot].SetValue(s.HM, false);
+            cast.Invoke(s.HM, null);
+            Assert.True(s.HC.UseMagic, cast.Name);
+            Assert.Equal(cast.Name.Substring(3).ToLower(), flags.Single(f => (bool)f.GetValue(s.HM)).Name.ToLower());
+            s.HM.OffMagic();
+            s.HS.stamina = 100;
+        }
+        foreach (FieldInfo f in flags) f.SetValue(s.HM, true);
+        s.HM.OffMagic();
+        Assert.DoesNotContain(flags, f => (bool)f.GetValue(s.HM));
     }
 }
