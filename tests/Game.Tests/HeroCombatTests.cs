@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
 
@@ -315,5 +316,154 @@ public class HeroCombatTests
         foreach (FieldInfo f in flags) f.SetValue(s.HM, true);
         s.HM.OffMagic();
         Assert.DoesNotContain(flags, f => (bool)f.GetValue(s.HM));
+    }
+
+    //-------------------------------9. СНАРЯДЫ ГЕРОЯ---------------------------------
+    [Fact]
+    public void MissileFliesAlongItsRightAxisIntoTheArcherAndIsUsedUp()
+    {
+        Scene s = TestScene.Start();
+        EnemyStats archer = s.archer.GetComponent<EnemyStats>();
+        GameObject shard = Object.Instantiate(s.iceTurMissile.GetComponent<iceTurMissile>().IceTurret.GetComponent<iceTurret>().missile, new Vector3(5, 2, 0), Quaternion.identity);
+        shard.GetComponent<SpellDamage>().hero = s.hero;
+        shard.GetComponent<SpellDamage>().damage = 30;
+        Engine.Run(0.2f);
+        Assert.Equal(13, shard.transform.position.x, 3);
+
+        Scene.Contact(s.archer, "OnTriggerEnter2D", shard);
+        Assert.Equal(70, archer.health);
+        Text number = GameObject.Find("IceText(Clone)").GetComponent<Text>();
+        Assert.Equal(("-30", 13f), (number.text, (float)Math.Round(number.transform.position.x, 3)));
+        Assert.Equal(70, archer.currentHealthBar.GetComponent<Slider>().value);
+        Assert.True(s.archer.GetComponent<ArcherCont>().agr);
+        Assert.Equal(new[] { "IceTurretShardDestroy", "IceTurretShardDamage" }, s.canvas.GetComponent<AudioSource>().played.Select(c => c.name));
+        Engine.Frame();
+        Assert.True(shard == null);
+    }
+
+    [Fact]
+    public void EachDamageTypeTakesItsResistAndNumberPureScalesByDifficulty()
+    {
+        Scene s = TestScene.Start();
+        EnemyStats es = s.archer.GetComponent<EnemyStats>();
+        (es.FIRE_damage, es.ICE_damage, es.LIGHTNING_damage, es.POISON_damage) = (50, 60, 70, 80);
+        (es.OTHER_damage, es.BLOOD_damage, es.LASER_damage, es.health) = (90, 110, 120, 1000);
+        GameObject missile = Object.Instantiate(s.HM.spearFire_1, new Vector3(14, 2, 0), Quaternion.identity);
+        SpellDamage sd = missile.GetComponent<SpellDamage>();
+        sd.damage = 10;
+        var cases = new (SpellDamage.DamageType, int, float, string)[] {
+            (SpellDamage.DamageType.Pure, 0, 10, "DamageText"), (SpellDamage.DamageType.Pure, 1, 13, "DamageText"),
+            (SpellDamage.DamageType.Pure, 3, 6.5f, "DamageText"), (SpellDamage.DamageType.Fire, 3, 5, "BurningText"),
+            (SpellDamage.DamageType.Ice, 0, 6, "IceText"), (SpellDamage.DamageType.Lightning, 0, 7, "LightningText"),
+            (SpellDamage.DamageType.Poison, 0, 8, "PoisonText"), (SpellDamage.DamageType.Earth, 0, 9, "EarthText"),
+            (SpellDamage.DamageType.Blood, 0, 11, "DamageText"), (SpellDamage.DamageType.Laser, 0, 12, "LaserText") };
+        foreach ((SpellDamage.DamageType type, int diff, float lost, string text) in cases)
+        {
+            PlayerPrefs.SetInt("Diff", diff);
+            sd.damageType = type;
+            float before = es.health;
+            Scene.Contact(s.archer, "OnTriggerEnter2D", missile);
+            Assert.Equal(lost, before - es.health, 3);
+            GameObject number = GameObject.Find(text + "(Clone)");
+            Assert.Equal(("-" + Mathf.RoundToInt(lost), 14f), (number.GetComponent<Text>().text, number.transform.position.x));
+            Assert.Equal("spearFire_1Damage", Last(s));
+            Object.Destroy(number);
+            Engine.Frame();
+        }
+    }
+
+    [Fact]
+    public void NumberPlaceAndUseOfMissilesOnLiveAndDeadEnemies()
+    {
+        Scene s = TestScene.Start();
+        EnemyStats es = s.archer.GetComponent<EnemyStats>();
+        es.health = 1000;
+        GameObject Shot(SpellDamage.MissileType type, bool place, bool spearIce)
+        {
+            GameObject m = Object.Instantiate(s.HM.spearFire_1, new Vector3(14, 2, 0), Quaternion.identity);
+            (m.GetComponent<SpellDamage>().type, m.GetComponent<SpellDamage>().damagePosition) = (type, place);
+            m.GetComponent<SpellDamage>().SpearIce_1 = spearIce;
+            m.GetComponent<SpellDamage>().damageType = spearIce ? SpellDamage.DamageType.Ice : SpellDamage.DamageType.Fire;
+            m.GetComponent<SpellDamage>().damage = 10;
+            Scene.Contact(s.archer, "OnTriggerEnter2D", m);
+            Engine.Frame();
+            return m;
+        }
+        Shot(SpellDamage.MissileType.none, true, false);
+        Assert.Equal(new Vector3(15, 3, 0).ToString(), GameObject.Find("BurningText(Clone)").transform.position.ToString());
+        Shot(SpellDamage.MissileType.none, true, true);
+        Assert.Equal(new Vector3(15, 2, 0).ToString(), GameObject.Find("IceText(Clone)").transform.position.ToString());
+        Assert.NotNull(Shot(SpellDamage.MissileType.none, false, false));
+        Assert.NotNull(Shot(SpellDamage.MissileType.onlyGround, false, false));
+        Assert.True(Shot(SpellDamage.MissileType.destroy, false, false) == null);
+        Assert.True(Shot(SpellDamage.MissileType.onlyEnemy, false, false) == null);
+        Assert.Equal(940, es.health, 3);
+
+        GameObject used = Object.Instantiate(s.HM.spearFire_1);
+        used.GetComponent<SpellDamage>().destroyed = true;
+        used.GetComponent<SpellDamage>().damage = 10;
+        Scene.Contact(s.archer, "OnTriggerEnter2D", used);
+        Assert.Equal(940, es.health, 3);
+        es.health = 0;
+        Assert.NotNull(Shot(SpellDamage.MissileType.destroy, false, false));
+        Scene.Contact(s.archer, "OnTriggerEnter2D", s.kickDownHit);
+        Assert.Equal(0, es.health);
+    }
+
+    [Fact]
+    public void KickDownAddsItsBonusByDifficultyStaggersAtAFifthAndSkipsGhosts()
+    {
+        Scene s = TestScene.Start();
+        EnemyStats es = s.archer.GetComponent<EnemyStats>();
+        Animator anim = s.archer.GetComponent<Animator>();
+        s.archer.GetComponent<ArcherCont>().dmgChance = 100;
+        es.health = es.maxHealth = 1000;
+        foreach ((int diff, float lost) in new[] { (0, 110f), (1, 153f), (3, 64f) })
+        {
+            PlayerPrefs.SetInt("Diff", diff);
+            float before = es.health;
+            Scene.Contact(s.archer, "OnTriggerEnter2D", s.kickDownHit);
+            Assert.Equal(lost, before - es.health, 3);
+            GameObject number = GameObject.Find("DamageText(Clone)");
+            Assert.Equal(("-" + lost, 15f, "PunchDamage"), (number.GetComponent<Text>().text, number.transform.position.x, Last(s)));
+            Object.Destroy(number);
+            Engine.Frame();
+        }
+        PlayerPrefs.SetInt("Diff", 0);
+        es.maxHealth = 551;
+        Scene.Contact(s.archer, "OnTriggerEnter2D", s.kickDownHit);
+        Assert.False(anim.GetBool("DmgTaken"));
+        es.maxHealth = 550;
+        Scene.Contact(s.archer, "OnTriggerEnter2D", s.kickDownHit);
+        Assert.True(anim.GetBool("DmgTaken"));
+        es.ghost = true;
+        Scene.Contact(s.archer, "OnTriggerEnter2D", s.kickDownHit);
+        Assert.Equal(1000 - 327 - 220, es.health, 3);
+    }
+
+    [Fact]
+    public void GroundEndsDestroyAndOnlyGroundMissilesLeavingTheZoneRemovesMarkedOnes()
+    {
+        Scene s = TestScene.Start();
+        foreach (SpellDamage.MissileType type in Enum.GetValues<SpellDamage.MissileType>())
+        {
+            GameObject m = Object.Instantiate(s.HM.spearFire_1);
+            m.GetComponent<SpellDamage>().type = type;
+            Scene.Contact(m, "OnTriggerEnter2D", s.ground);
+            Engine.Frame();
+            Assert.Equal(type == SpellDamage.MissileType.destroy || type == SpellDamage.MissileType.onlyGround, m == null);
+        }
+        GameObject missile = Object.Instantiate(s.HM.spearFire_1);
+        GameObject arrow = Object.Instantiate(s.arrow);
+        Scene.Contact(missile, "OnTriggerEnter2D", s.destrZone);
+        Scene.Contact(arrow, "OnTriggerEnter2D", s.destrZone);
+        Scene.Contact(missile, "OnTriggerExit2D", s.destrZone);
+        Engine.Frame();
+        Assert.True(missile != null && arrow != null);
+        missile.GetComponent<SpellDamage>().destrMissile = true;
+        Scene.Contact(missile, "OnTriggerExit2D", s.destrZone);
+        Scene.Contact(arrow, "OnTriggerExit2D", s.destrZone);
+        Engine.Frame();
+        Assert.True(missile == null && arrow == null);
     }
 }
