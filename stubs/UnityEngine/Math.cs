@@ -113,8 +113,8 @@ namespace UnityEngine
     {
         static System.Random rng = new System.Random();
         public static void InitState(int seed) { rng = new System.Random(seed); }
-        /// <summary>The maximum is excluded.</summary>
-        public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
+        /// <summary>The maximum is excluded; given the other way round, (max, min] as the engine does.</summary>
+        public static int Range(int min, int max) { return max < min ? min - rng.Next(min - max) : max == min ? min : rng.Next(min, max); }
         /// <summary>Both ends are included.</summary>
         public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
     }
