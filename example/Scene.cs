@@ -41,6 +41,7 @@ public partial class Scene
         s.BuildEnemies();
         s.BuildEnemiesElsewhere();
         s.BuildWorldObjects();
+        s.BuildCombat();
         return s;
     }
 
