@@ -101,6 +101,7 @@ public partial class Scene
         ed.pushY = 10;
         ed.MissileType = EnemyDamage.mt.destroy;
         ed.damageSound = new AudioClip(name + "Hit");
+        Sounds(ed);
         return go;
     }
 
