@@ -509,6 +509,7 @@ public partial class Scene
         ed.physical = true;
         ed.pushX = 20;
         ed.pushY = 10;
+        Sounds(ed);
 
         T cont = e.AddComponent<T>();
         Sounds(cont);
