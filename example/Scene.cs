@@ -441,6 +441,7 @@ public partial class Scene
         sg.cloud.GetComponent<EnemyDamage>().DebuffTime = 3;
         sg.cloud.GetComponent<EnemyDamage>().DebuffDamage = 4;
         sg.cloudSpawn = Obj("CloudSpawn", swampGuard, 182, 2).transform;
+        swampWater = SwampWater(180);
 
         toxic = Enemy<ToxicCont>("Toxic", "Токсик", 200);
         Ground<ToxicGround>(toxic);

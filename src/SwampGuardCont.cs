@@ -199,12 +199,15 @@ public class SwampGuardCont : MonoBehaviour
             GetComponent<Animator>().SetBool("Attack_2", false);
             GetComponent<Animator>().SetBool("Attack_3", false);
             GetComponent<Animator>().SetBool("Jump", false);
+            GetComponent<Animator>().SetBool("Attack_1_2", false);
+            GetComponent<Animator>().SetBool("BackJump", false);
             GetComponent<Animator>().SetBool("DmgTaken", true);
             GetComponent<Animator>().SetFloat("dType", 1f);
 
             attack_1 = false;
             attack_2 = false;
             attack_3 = false;
+            backJump = false;
 
             at_1 = false;
             at_2 = false;
@@ -859,12 +862,15 @@ public class SwampGuardCont : MonoBehaviour
             GetComponent<Animator>().SetBool("Attack_2", false);
             GetComponent<Animator>().SetBool("Attack_3", false);
             GetComponent<Animator>().SetBool("Jump", false);
+            GetComponent<Animator>().SetBool("Attack_1_2", false);
+            GetComponent<Animator>().SetBool("BackJump", false);
             GetComponent<Animator>().SetBool("DmgTaken", true);
             GetComponent<Animator>().SetFloat("dType", 0f);
 
             attack_1 = false;
             attack_2 = false;
             attack_3 = false;
+            backJump = false;
 
             at_1 = false;
             at_2 = false;
