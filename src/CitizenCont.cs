@@ -693,10 +693,8 @@ public class CitizenCont : MonoBehaviour
                     GetComponent<Animator>().SetBool("Jump", false);
                 }
             }
-            // From 18 to 38 units the wait doubles before the jumping attack. The && binds tighter
-            // than ||, so the lightning check covers only the positive-side range; the inner
-            // condition has no lightning check at all.
-            if(rangeToHero >= -38 && rangeToHero < -18 || rangeToHero <= 38 && rangeToHero > 18 && !enStats.lightning)
+            // From 18 to 38 units the wait doubles before the jumping attack.
+            if((rangeToHero >= -38 && rangeToHero < -18 || rangeToHero <= 38 && rangeToHero > 18) && !enStats.lightning)
             {
                 if (cooldownTimer >= cooldownDuration * 2 && heightToHero > -2 && heightToHero < 4 && OnGround)
                 {

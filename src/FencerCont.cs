@@ -514,7 +514,7 @@ public class FencerCont : MonoBehaviour
             }
             // From 16 to 35 units away the dash attack is chosen, but only after twice the
             // cooldown, e.g. 6 s for a 3 s cooldown.
-            if ((rangeToHero >= -35 && rangeToHero < -16) || (rangeToHero <= 35 && rangeToHero > 16) && enStats.lightning == false)
+            if (((rangeToHero >= -35 && rangeToHero < -16) || (rangeToHero <= 35 && rangeToHero > 16)) && enStats.lightning == false)
             {
                 if (cooldownTimer >= cooldownDuration * 2 && heightToHero > -2 && heightToHero < 4 && OnGround)
                 {
