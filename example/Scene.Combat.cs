@@ -1,23 +1,30 @@
 using UnityEngine;
 
 /// <summary>
-/// What the hero's side of a fight needs of the scene: the swamp with its water line, step surfaces,
+/// What the fights need of the scene: the swamps with their water lines, step surfaces,
 /// the zone whose edge removes missiles, an enemy head to stand on, the hero's kick-down hit box and
 /// hammer dust, and the skill objects the hero's casts spawn, as prefabs with their inspector values.
 /// </summary>
 public partial class Scene
 {
-    public GameObject swamp, stepSurface, stoneSurface, destrZone, giantHead, kickDownHit, hammerDust;
+    public GameObject swamp, swampWater, stepSurface, stoneSurface, destrZone, giantHead, kickDownHit, hammerDust;
     public GameObject fireSwordSkill_2, fireTyphoon, earthTyphoon, typhIce, earthball, fireSpear_3, iceSpear_3, spearIce_2;
     public GameObject spearLight_5, poisonSkill_3, iceTurMissile, snakeMissile, iceDagSkill_1, iceDagSkill_2;
+
+    /// <summary>Swamp water: Obj_1 is its splash, Obj_2 its water line.</summary>
+    static GameObject SwampWater(float x)
+    {
+        GameObject water = Trigger("Swamp", "Swamp", null, x, -1);
+        LinkToObjects link = water.AddComponent<LinkToObjects>();
+        link.Obj_1 = Prefab("WaterSplash");
+        link.Obj_2 = Obj("WaterLine", water, x, 1);
+        return water;
+    }
 
     void BuildCombat()
     {
         //МИР
-        swamp = Trigger("Swamp", "Swamp", null, -60, -3);
-        LinkToObjects water = swamp.AddComponent<LinkToObjects>();
-        water.Obj_1 = Prefab("WaterSplash");
-        water.Obj_2 = Obj("WaterLine", swamp, -60, 1);
+        swamp = SwampWater(-60);
         stepSurface = Trigger("StepSurface", "step", null, 0, -1);
         stoneSurface = Trigger("StoneSurface", "EnemyStep", null, 40, -1);
         LinkToObjects stone = stoneSurface.AddComponent<LinkToObjects>();
