@@ -1,3 +1,5 @@
+using System.Globalization;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 
@@ -6,6 +8,10 @@ using Xunit;
 /// <summary>Starts each test on a new scene from the start's scene code, with no saved keys.</summary>
 public static class TestScene
 {
+    /// <summary>The tests read English labels unless they set a language themselves, whatever the machine's.</summary>
+    [ModuleInitializer]
+    internal static void English() { CultureInfo.DefaultThreadCurrentUICulture = CultureInfo.InvariantCulture; }
+
     public static Scene Start(int seed = 1)
     {
         PlayerPrefs.DeleteAll();
