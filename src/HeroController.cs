@@ -107,6 +107,7 @@ public class HeroController : MonoBehaviour
     private float damageTakenDuration = 0.4f;
     private float damageTakenCDDuration = 0.6f;
     private float iceDuration;
+    private float iceTimer;
     private float stepTimer;
     private float stepDuration = 0.25f;
     private float watTimer;
@@ -136,13 +137,16 @@ public class HeroController : MonoBehaviour
                 damageTakenTimer = 0;
             }
         }
-        // The freeze drains the status bar over its time, as HeroStats does for the debuffs.
+        // The freeze lasts its own time. It drains the status bar only while HeroStats runs no
+        // immunity or debuff on it.
         if (ice)
         {
-            BAR.barDuration.fillAmount -= Time.deltaTime / iceDuration;
-            if (BAR.barDuration.fillAmount <= 0)
+            iceTimer += Time.deltaTime;
+            bool statsBar = HS.Immunity || HS.poison || HS.bleeding || HS.burning;
+            if (!statsBar) BAR.barDuration.fillAmount -= Time.deltaTime / iceDuration;
+            if (iceTimer >= iceDuration)
             {
-                BAR.barObject.SetActive(false);
+                if (!statsBar) BAR.barObject.SetActive(false);
                 IceDestroy();
             }
         }
@@ -194,6 +198,7 @@ public class HeroController : MonoBehaviour
         {
             ice = true;
             iceDuration = debuffTime;
+            iceTimer = 0;
             BAR.iceBarActive();
         }
         if (debuff >= 2) HS.debuff(debuff, debuffTime, debuffDamage);

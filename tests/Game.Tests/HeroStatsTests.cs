@@ -319,6 +319,15 @@ public class HeroStatsTests
         Assert.False(s.BAR.barObject.activeSelf);
         Assert.Equal("Normal", s.BAR.textInItems.text);
         Assert.NotNull(GameObject.Find("IceDestroyEffect(Clone)"));
+
+        // A freeze during a poison keeps its own time and leaves the poison and its bar running.
+        s.HS.debuff(2, 4f, 1);
+        Engine.Run(1f);
+        s.HC.damage(0, true, 0, 0, true, 0, 1, 1.5f, 0);
+        Engine.Run(1.2f);
+        Assert.True(s.HC.ice && s.HS.poison);
+        Engine.Run(0.4f);
+        Assert.True(!s.HC.ice && s.HS.poison && s.BAR.barObject.activeSelf);
     }
 
     [Fact]
