@@ -105,7 +105,7 @@ public class ArcherCont : MonoBehaviour
       }
       stun = true;
     }
-    if (dmgTaken)
+    if (dmgTaken && !oneDead)
     {
       dmgTakenTimer += Time.deltaTime;
       if (dmgTakenTimer >= dmgTakenDuration)
@@ -130,7 +130,7 @@ public class ArcherCont : MonoBehaviour
 
     // While stunned, every action flag and timer is cleared each frame, so no attack can resume
     // half-finished when the stun ends.
-    if (stun)
+    if (stun && !oneDead)
     {
       GetComponent<Animator>().SetBool("Idle", false);
       GetComponent<Animator>().SetBool("Run", false);

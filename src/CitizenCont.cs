@@ -103,7 +103,7 @@ public class CitizenCont : MonoBehaviour
         #endregion
 
         #region dmgTaken
-        if (dmgTaken)
+        if (dmgTaken && !oneDead)
         {
             dmgTakenTimer += Time.deltaTime;
             if (dmgTakenTimer >= dmgTakenDuration)
@@ -133,7 +133,7 @@ public class CitizenCont : MonoBehaviour
         #region STUN
         // While stunned, all attack, run-back, cooldown and hit-reaction state is cleared every
         // frame, so nothing resumes mid-way once the stun lifts.
-        if (stun)
+        if (stun && !oneDead)
         {
             
             GetComponent<Animator>().SetBool("Idle", false);

@@ -106,7 +106,7 @@ public class EliteExecCont : MonoBehaviour
                 GetComponent<Rigidbody2D>().velocity = new Vector2(0, 0);
             stun = true;
         }
-        if (stun)
+        if (stun && !oneDead)
         {
             GetComponent<Animator>().SetBool("Idle", false);
             GetComponent<Animator>().SetBool("Run", false);
@@ -114,6 +114,7 @@ public class EliteExecCont : MonoBehaviour
             GetComponent<Animator>().SetBool("Attack_1", false);
             GetComponent<Animator>().SetBool("Attack_2", false);
             GetComponent<Animator>().SetBool("Attack_3", false);
+            GetComponent<Animator>().SetBool("Attack_3_2", false);
             GetComponent<Animator>().SetBool("Jump", false);
             GetComponent<Animator>().SetBool("Disabled", true);
             attack_1 = false;

@@ -111,7 +111,7 @@ public class EliteMageCont : MonoBehaviour
         }
 
         // Stagger from DMG lasts dmgTakenDuration, then 70% back jump, 30% straight to cooldown.
-        if (dmgTaken)
+        if (dmgTaken && !oneDead)
         {
             dmgTakenTimer += Time.deltaTime;
 
@@ -138,7 +138,7 @@ public class EliteMageCont : MonoBehaviour
 
         // While stunned every action flag and timer is cleared each frame, so nothing resumes from
         // where it was cut off.
-        if (stun)
+        if (stun && !oneDead)
         {
             GetComponent<Animator>().SetBool("Idle", false);
             GetComponent<Animator>().SetBool("Run", false);

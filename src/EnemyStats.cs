@@ -1977,7 +1977,7 @@ public class EnemyStats : MonoBehaviour
     /// </summary>
     public void enemySave()
     {
-        if (bestiaryButton.GetComponent<EnemyBestiary>().IsOpen == true)
+        if (bestiaryButton != null && bestiaryButton.GetComponent<EnemyBestiary>().IsOpen == true)
         {
             PlayerPrefs.SetInt(bestiaryButton.GetComponent<EnemyBestiary>().stateName, 1);
         }

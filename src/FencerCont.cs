@@ -116,7 +116,7 @@ public class FencerCont : MonoBehaviour
             stun = true;
         }
 
-        if(dmgTaken)
+        if(dmgTaken && !oneDead)
         {
             dmgTakenTimer += Time.deltaTime;
             if (dmgTakenTimer >= dmgTakenDuration)
@@ -142,7 +142,7 @@ public class FencerCont : MonoBehaviour
 
         // While stunned, every state flag and timer is cleared each frame so no attack resumes
         // after the stun ends.
-        if(stun)
+        if(stun && !oneDead)
         {
             GetComponent<Animator>().SetBool("Idle", false);
             GetComponent<Animator>().SetBool("Run", false);

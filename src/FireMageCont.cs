@@ -109,7 +109,7 @@ public class FireMageCont : MonoBehaviour
             }
             stun = true;
         }
-        if (dmgTaken)
+        if (dmgTaken && oneDead == false)
         {
             dmgTakenTimer += Time.deltaTime;
             if (dmgTakenTimer >= dmgTakenDuration)
@@ -141,7 +141,7 @@ public class FireMageCont : MonoBehaviour
         }
         // While stunned every action, latch and timer is cleared each frame, so nothing resumes
         // mid-way when the stun ends.
-        if (stun)
+        if (stun && oneDead == false)
         {
             GetComponent<Animator>().SetBool("Idle", false);
             GetComponent<Animator>().SetBool("Run", false);

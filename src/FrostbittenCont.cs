@@ -199,7 +199,7 @@ public class FrostbittenCont : MonoBehaviour
             stun = true;
         }
 
-        if(dmgTaken)
+        if(dmgTaken && !oneDead)
         {
             dmgTakenTimer += Time.deltaTime;
             if(dmgTakenTimer >= dmgTakenDuration)
@@ -224,7 +224,7 @@ public class FrostbittenCont : MonoBehaviour
         }
 
         // Параметры для стана
-        if (stun)
+        if (stun && !oneDead)
         {
             // Every frame of the stun clears all attack, movement and timer state, so nothing can
             // resume half done when the stun ends.

@@ -138,7 +138,7 @@ public class SwampGuardCont : MonoBehaviour
             stun = true;
         }
 
-        if (dmgTaken)
+        if (dmgTaken && !oneDead)
         {
             dmgTakenTimer += Time.deltaTime;
 
@@ -190,7 +190,7 @@ public class SwampGuardCont : MonoBehaviour
 
         // Every frame while stunned, all attacks, timers and animator flags are held cleared, so
         // nothing in progress can resume. This also cancels a hit recovery that is running.
-        if (stun)
+        if (stun && !oneDead)
         {
             GetComponent<Animator>().SetBool("Idle", false);
             GetComponent<Animator>().SetBool("Run", false);
@@ -498,9 +498,8 @@ public class SwampGuardCont : MonoBehaviour
                 attackTimer += Time.deltaTime;
 
                 // When the retreat ends, Random.Range(1, 6) gives 1 to 5 with no runBack result,
-                // so a retreat never leads straight into another retreat. If the hero is within 25
-                // units but lightning is set, no attack is chosen and cooldown is not set, so only
-                // rot() runs.
+                // so a retreat never leads straight into another retreat. With the hero beyond 25
+                // units or lightning set, it goes to cooldown instead.
                 if (attackTimer >= runBackDuration)
                 {
                     if (OnGround && heightToHero > -2 && heightToHero < 7 && OnGround)
@@ -525,7 +524,7 @@ public class SwampGuardCont : MonoBehaviour
                                 enStats.OpenWound();
                             }
                         }
-                        if (rangeToHero < -25 || rangeToHero > 25)
+                        else
                         {
                             cooldown = true;
                         }

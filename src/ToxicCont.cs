@@ -107,7 +107,7 @@ public class ToxicCont : MonoBehaviour
             stun = true;
         }
 
-        if(dmgTaken == true)
+        if(dmgTaken == true && oneDead == false)
         {
             dmgTakenTimer += Time.deltaTime;
 
@@ -155,7 +155,7 @@ public class ToxicCont : MonoBehaviour
 
         // While stunned, every action flag and timer is cleared on every frame, so no attack or
         // movement carries over the stun.
-        if (stun == true)
+        if (stun == true && oneDead == false)
         {
             GetComponent<Animator>().SetBool("Idle", false);
             GetComponent<Animator>().SetBool("Run", false);

@@ -99,7 +99,7 @@ public class WerewolfCont : MonoBehaviour {
             if (OnGround) { GetComponent<Rigidbody2D>().velocity = new Vector2(0, 0); }
             stun = true;
         }
-        if (dmgTaken)
+        if (dmgTaken && !oneDead)
         { // таймер оглушения при получении урона (иначе аниматор не переключится в нужную анимацию)
             dmgTakenTimer += Time.deltaTime;
             if (dmgTakenTimer >= dmgTakenDuration)
@@ -119,7 +119,7 @@ public class WerewolfCont : MonoBehaviour {
         }
         // Runs every frame while stunned and clears all attack state, so nothing resumes
         // mid-attack once the stun ends.
-        if (stun) // если enStats.stun == true,то обнуляем всю информацию об атаках и переключаемся в анимацию "оглушения"
+        if (stun && !oneDead) // если enStats.stun == true,то обнуляем всю информацию об атаках и переключаемся в анимацию "оглушения"
         {
             GetComponent<Animator>().SetBool("Idle", false);
             GetComponent<Animator>().SetBool("Run", false);

@@ -29,8 +29,8 @@ public class iceTurret : MonoBehaviour
 
             trap1.GetComponent<SpellDamage>().hero = hero;
             trap2.GetComponent<SpellDamage>().hero = hero;
-            // Only trap1 receives the skill level; trap2 keeps whatever the prefab holds.
             trap1.GetComponent<SpellDamage>().SkillLevel = level;
+            trap2.GetComponent<SpellDamage>().SkillLevel = level;
             trap1.GetComponent<SpellDamage>().damage = damage;
             trap2.GetComponent<SpellDamage>().damage = damage;
             hero.GetComponent<HeroController>().play(spawnSound);

@@ -272,33 +272,47 @@ public class EnemyStatsTests
     [Fact]
     public void EveryControllerDiesOnceWithKillExpRussianBestiaryAndTrophy()
     {
-        Scene s = TestScene.Start();
-        s.HS.maxExp = 100000;
-        GameObject[] enemies = { s.archer, s.citizen, s.eliteExec, s.eliteMage, s.fencer, s.fireMage, s.frostbitten, s.giant, s.swampGuard, s.toxic, s.werewolf };
-        InCulture("ru-RU", () =>
+        // Each dies mid-stagger in the first scene and mid-stun in the second, and stays down once either would end.
+        foreach (bool stunned in new[] { false, true })
         {
-            for (int i = 0; i < enemies.Length; i++)
+            Scene s = TestScene.Start();
+            s.HS.maxExp = 100000;
+            GameObject[] enemies = { s.archer, s.citizen, s.eliteExec, s.eliteMage, s.fencer, s.fireMage, s.frostbitten, s.giant, s.swampGuard, s.toxic, s.werewolf };
+            InCulture("ru-RU", () =>
             {
-                GameObject e = enemies[i];
-                EnemyStats es = Stats(e);
-                Component c = Cont(e);
-                c.GetType().GetField("chanceToDrop").SetValue(c, 100);
-                float exp = s.HS.exp;
-                es.health = 0;
-                Engine.Run(0.1f);
-                Assert.Equal(i + 1, s.HS.kills);
-                Assert.Equal(exp + es.giveExp, s.HS.exp);
-                Assert.Equal(es.bestiaryButton.GetComponent<EnemyBestiary>().stateText, es.bestiaryButton.GetComponent<EnemyBestiary>().buttonText.text);
-                GameObject trophy = GameObject.Find(e.name + "Trophy_1(Clone)") ?? GameObject.Find(e.name + "Trophy_2(Clone)");
-                int n = trophy.name.Contains("_1") ? 1 : 2;
-                Assert.Equal(Field(c, "trophyScript_" + n), trophy.GetComponent<GetEquip>().itemScript);
-                Text label = n == 1 ? es.trophyText_1 : es.trophyText_2;
-                Assert.True(label.GetComponent<EnemyBestiary>().IsOpen);
-                Assert.Equal(label.GetComponent<EnemyBestiary>().stateText, label.text);
-            }
-        });
-        Assert.Equal(10, s.fightZone.GetComponent<FightZone>().deadEnemies);
-        Assert.Equal(11, s.HS.kills);
+                for (int i = 0; i < enemies.Length; i++)
+                {
+                    GameObject e = enemies[i];
+                    EnemyStats es = Stats(e);
+                    Component c = Cont(e);
+                    c.GetType().GetField("chanceToDrop").SetValue(c, 100);
+                    c.GetType().GetField("dmgChance")?.SetValue(c, 100f);
+                    if (stunned) es.debuff(0, 1, 1); else e.SendMessage("DMG", 100);
+                    Engine.Frame();
+                    float exp = s.HS.exp;
+                    es.health = 0;
+                    Engine.Run(0.6f);
+                    if (stunned)
+                    {
+                        Assert.False(e.GetComponent<Animator>().GetBool("DmgTaken") || e.GetComponent<Animator>().GetBool("Disabled"), e.name);
+                        es.debuffOff();
+                        Engine.Frame();
+                    }
+                    Assert.DoesNotContain(new[] { "attack_1", "attack_2", "attack_3", "backJump", "backDash", "jump", "runBack", "cooldown" }, f => c.GetType().GetField(f)?.GetValue(c) is true);
+                    Assert.Equal(i + 1, s.HS.kills);
+                    Assert.Equal(exp + es.giveExp, s.HS.exp);
+                    Assert.Equal(es.bestiaryButton.GetComponent<EnemyBestiary>().stateText, es.bestiaryButton.GetComponent<EnemyBestiary>().buttonText.text);
+                    GameObject trophy = GameObject.Find(e.name + "Trophy_1(Clone)") ?? GameObject.Find(e.name + "Trophy_2(Clone)");
+                    int n = trophy.name.Contains("_1") ? 1 : 2;
+                    Assert.Equal(Field(c, "trophyScript_" + n), trophy.GetComponent<GetEquip>().itemScript);
+                    Text label = n == 1 ? es.trophyText_1 : es.trophyText_2;
+                    Assert.True(label.GetComponent<EnemyBestiary>().IsOpen);
+                    Assert.Equal(label.GetComponent<EnemyBestiary>().stateText, label.text);
+                }
+            });
+            Assert.Equal(10, s.fightZone.GetComponent<FightZone>().deadEnemies);
+            Assert.Equal(11, s.HS.kills);
+        }
     }
 
     [Fact]
@@ -310,6 +324,9 @@ public class EnemyStatsTests
         Engine.Frame();
         bool first = Stats(s.archer).trophyText_1.GetComponent<EnemyBestiary>().IsOpen;
         s.archer.SendMessage("enemySave");
+        // The citizen has no bestiary button, as enemyLoad allows, and still saves its open trophy entry.
+        Stats(s.citizen).bestiaryButton = null;
+        Stats(s.citizen).trophyText_1.GetComponent<EnemyBestiary>().IsOpen = true;
         s.citizen.SendMessage("enemySave");
 
         Scene n = Scene.Build();
@@ -322,6 +339,7 @@ public class EnemyStatsTests
         Assert.Equal(!first, es.trophyText_2.GetComponent<EnemyBestiary>().IsOpen);
         Assert.Equal(first ? "Лучник: трофей 1" : "Лучник: трофей 2", (first ? es.trophyText_1 : es.trophyText_2).text);
         Assert.False(Stats(n.citizen).bestiaryButton.GetComponent<EnemyBestiary>().IsOpen);
+        Assert.True(Stats(n.citizen).trophyText_1.GetComponent<EnemyBestiary>().IsOpen);
     }
 
     //-------------------------------ЗАДАНИЕ 14---------------------------------

@@ -184,8 +184,8 @@ public class SkillObjectTests
         List<GameObject> shards = All("IceTurretShard(Clone)");
         Assert.Equal(2, shards.Count);
         Spell(s, shards[0], 10, 2);
-        Assert.Equal((0, 0), (shards[1].GetComponent<SpellDamage>().SkillLevel, (int)Angle(shards[0])));
-        Assert.Equal((180, 10f), ((int)Math.Round(Angle(shards[1])), shards[1].GetComponent<SpellDamage>().damage));
+        Spell(s, shards[1], 10, 2);
+        Assert.Equal((0, 180), ((int)Angle(shards[0]), (int)Math.Round(Angle(shards[1]))));
         Engine.Run(2.9f);
         Assert.True(turret == null);
         Assert.Equal(12, All("IceTurretShard(Clone)").Count);
