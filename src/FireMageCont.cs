@@ -212,7 +212,7 @@ public class FireMageCont : MonoBehaviour
                 }
                 if (attackTimer >= 0.89 && at_1 == false)
                 {
-                    GameObject Prefab = Instantiate(bigFireball, fireballSpawn.position, transform.rotation, room.transform.parent) as GameObject;
+                    GameObject Prefab = Instantiate(bigFireball, fireballSpawn.position, transform.rotation, room.transform.parent);
                     Prefab.GetComponent<EnemyDamage>().hero = enStats.hero;
                     enStats.hero.GetComponent<HeroController>().play(attack_1_sound);
                     at_1 = true;
@@ -314,8 +314,8 @@ public class FireMageCont : MonoBehaviour
                 {
                     // Two fireballs leave the same spawn point: one lobbed high at (15, 30) and
                     // one fast and flat at (55, 18), mirrored in x when facing left.
-                    GameObject Prefab = Instantiate(fireball_3, fireballSpawn.position, transform.rotation, room.transform.parent) as GameObject;
-                    GameObject Prefab2 = Instantiate(fireball_3, fireballSpawn.position, transform.rotation, room.transform.parent) as GameObject;
+                    GameObject Prefab = Instantiate(fireball_3, fireballSpawn.position, transform.rotation, room.transform.parent);
+                    GameObject Prefab2 = Instantiate(fireball_3, fireballSpawn.position, transform.rotation, room.transform.parent);
                     Prefab.GetComponent<EnemyDamage>().hero = enStats.hero;
                     Prefab2.GetComponent<EnemyDamage>().hero = enStats.hero;
                     if (rotateLeft == false)
@@ -765,7 +765,7 @@ public class FireMageCont : MonoBehaviour
             if (whatTrophyYouGet == 0)
             {
                 // Loot appears 4 units above the body under the room's parent.
-                GameObject trophyDrop = Instantiate(trophyObject_1, new Vector2(transform.position.x, transform.position.y + 4), Quaternion.identity, room.transform.parent) as GameObject;
+                GameObject trophyDrop = Instantiate(trophyObject_1, new Vector2(transform.position.x, transform.position.y + 4), Quaternion.identity, room.transform.parent);
                 trophyDrop.GetComponent<GetEquip>().itemScript = trophyScript_1;
                 enStats.trophyText_1.GetComponent<EnemyBestiary>().IsOpen = true;
                 if (Application.systemLanguage == SystemLanguage.Russian || Application.systemLanguage == SystemLanguage.Ukrainian || Application.systemLanguage == SystemLanguage.Belarusian)
@@ -779,7 +779,7 @@ public class FireMageCont : MonoBehaviour
             }
             if (whatTrophyYouGet == 1)
             {
-                GameObject trophyDrop = Instantiate(trophyObject_2, new Vector2(transform.position.x, transform.position.y + 4), Quaternion.identity, room.transform.parent) as GameObject;
+                GameObject trophyDrop = Instantiate(trophyObject_2, new Vector2(transform.position.x, transform.position.y + 4), Quaternion.identity, room.transform.parent);
                 trophyDrop.GetComponent<GetEquip>().itemScript = trophyScript_2;
                 enStats.trophyText_2.GetComponent<EnemyBestiary>().IsOpen = true;
                 if (Application.systemLanguage == SystemLanguage.Russian || Application.systemLanguage == SystemLanguage.Ukrainian || Application.systemLanguage == SystemLanguage.Belarusian)

@@ -32,7 +32,7 @@ public class FireSwordSkill_2 : MonoBehaviour
                 Instantiate(DestroyEffect, transform.position, transform.rotation);
             }
             
-                GameObject fire = Instantiate(Bonefire, transform.position, Quaternion.identity, hero.GetComponent<HeroStats>().nextRoomObjects.GetComponent<LinkToObjects>().Obj_1.transform.parent) as GameObject;
+                GameObject fire = Instantiate(Bonefire, transform.position, Quaternion.identity, hero.GetComponent<HeroStats>().nextRoomObjects.GetComponent<LinkToObjects>().Obj_1.transform.parent);
                 fire.GetComponent<SpellDamage>().hero = hero;
                 fire.GetComponent<SpellDamage>().SkillLevel = level;
                 fire.GetComponent<SpellDamage>().damage = damage;
@@ -64,7 +64,7 @@ public class FireSwordSkill_2 : MonoBehaviour
             Instantiate(DestroyEffect, transform.position, transform.rotation);
         }
 
-        GameObject fire = Instantiate(Bonefire, transform.position, Quaternion.identity, hero.GetComponent<HeroStats>().nextRoomObjects.GetComponent<LinkToObjects>().Obj_1.transform.parent) as GameObject;
+        GameObject fire = Instantiate(Bonefire, transform.position, Quaternion.identity, hero.GetComponent<HeroStats>().nextRoomObjects.GetComponent<LinkToObjects>().Obj_1.transform.parent);
         fire.GetComponent<SpellDamage>().hero = hero;
         fire.GetComponent<SpellDamage>().damage = damage;
         fire.GetComponent<SpellDamage>().SkillLevel = level;

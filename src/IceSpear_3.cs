@@ -52,7 +52,7 @@ public class IceSpear_3 : MonoBehaviour
 
 
 
-            GameObject thorn1 = Instantiate(thorn, new Vector2(transform.position.x + xRange, transform.position.y + 16), transform.rotation, hero.GetComponent<HeroStats>().nextRoomObjects.GetComponent<LinkToObjects>().Obj_1.transform.parent) as GameObject;
+            GameObject thorn1 = Instantiate(thorn, new Vector2(transform.position.x + xRange, transform.position.y + 16), transform.rotation, hero.GetComponent<HeroStats>().nextRoomObjects.GetComponent<LinkToObjects>().Obj_1.transform.parent);
 
 
             thorn1.GetComponent<SpellDamage>().hero = hero;

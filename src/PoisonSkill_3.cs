@@ -20,10 +20,10 @@ public class PoisonSkill_3 : MonoBehaviour
     {
         // Explosions are parented to the room container rather than to this object, so they
         // outlive it when it is destroyed at the end of Start.
-        GameObject expl = Instantiate(Explosion, ball_1.transform.position, Quaternion.identity, hero.GetComponent<HeroStats>().nextRoomObjects.GetComponent<LinkToObjects>().Obj_1.transform.parent) as GameObject;
-        GameObject expl2 = Instantiate(Explosion, ball_2.transform.position, Quaternion.identity, hero.GetComponent<HeroStats>().nextRoomObjects.GetComponent<LinkToObjects>().Obj_1.transform.parent) as GameObject;
-        GameObject expl3 = Instantiate(Explosion, ball_3.transform.position, Quaternion.identity, hero.GetComponent<HeroStats>().nextRoomObjects.GetComponent<LinkToObjects>().Obj_1.transform.parent) as GameObject;
-        GameObject expl4 = Instantiate(Explosion, ball_4.transform.position, Quaternion.identity, hero.GetComponent<HeroStats>().nextRoomObjects.GetComponent<LinkToObjects>().Obj_1.transform.parent) as GameObject;
+        GameObject expl = Instantiate(Explosion, ball_1.transform.position, Quaternion.identity, hero.GetComponent<HeroStats>().nextRoomObjects.GetComponent<LinkToObjects>().Obj_1.transform.parent);
+        GameObject expl2 = Instantiate(Explosion, ball_2.transform.position, Quaternion.identity, hero.GetComponent<HeroStats>().nextRoomObjects.GetComponent<LinkToObjects>().Obj_1.transform.parent);
+        GameObject expl3 = Instantiate(Explosion, ball_3.transform.position, Quaternion.identity, hero.GetComponent<HeroStats>().nextRoomObjects.GetComponent<LinkToObjects>().Obj_1.transform.parent);
+        GameObject expl4 = Instantiate(Explosion, ball_4.transform.position, Quaternion.identity, hero.GetComponent<HeroStats>().nextRoomObjects.GetComponent<LinkToObjects>().Obj_1.transform.parent);
 
         // No skill level is passed on here, so the explosions keep the prefab's SkillLevel.
         expl.GetComponent<SpellDamage>().hero = hero;

@@ -28,11 +28,11 @@ public class earthTyphoon : MonoBehaviour
         {
             // Spawns are parented under the next room's object container, so they belong to that
             // room rather than to this emitter.
-            GameObject thorn = Instantiate(earthThorn, transform.position, transform.rotation, hero.GetComponent<HeroStats>().nextRoomObjects.GetComponent<LinkToObjects>().Obj_1.transform.parent) as GameObject;
-            GameObject thorn2 = Instantiate(earthThorn, transform.position, transform.rotation, hero.GetComponent<HeroStats>().nextRoomObjects.GetComponent<LinkToObjects>().Obj_1.transform.parent) as GameObject;
-            GameObject thorn3 = Instantiate(earthThorn, transform.position, transform.rotation, hero.GetComponent<HeroStats>().nextRoomObjects.GetComponent<LinkToObjects>().Obj_1.transform.parent) as GameObject;
-            GameObject thorn4 = Instantiate(earthThorn, transform.position, transform.rotation, hero.GetComponent<HeroStats>().nextRoomObjects.GetComponent<LinkToObjects>().Obj_1.transform.parent) as GameObject;
-            GameObject thorn5 = Instantiate(earthThorn, transform.position, transform.rotation, hero.GetComponent<HeroStats>().nextRoomObjects.GetComponent<LinkToObjects>().Obj_1.transform.parent) as GameObject;
+            GameObject thorn = Instantiate(earthThorn, transform.position, transform.rotation, hero.GetComponent<HeroStats>().nextRoomObjects.GetComponent<LinkToObjects>().Obj_1.transform.parent);
+            GameObject thorn2 = Instantiate(earthThorn, transform.position, transform.rotation, hero.GetComponent<HeroStats>().nextRoomObjects.GetComponent<LinkToObjects>().Obj_1.transform.parent);
+            GameObject thorn3 = Instantiate(earthThorn, transform.position, transform.rotation, hero.GetComponent<HeroStats>().nextRoomObjects.GetComponent<LinkToObjects>().Obj_1.transform.parent);
+            GameObject thorn4 = Instantiate(earthThorn, transform.position, transform.rotation, hero.GetComponent<HeroStats>().nextRoomObjects.GetComponent<LinkToObjects>().Obj_1.transform.parent);
+            GameObject thorn5 = Instantiate(earthThorn, transform.position, transform.rotation, hero.GetComponent<HeroStats>().nextRoomObjects.GetComponent<LinkToObjects>().Obj_1.transform.parent);
 
             // The full circle is split into five 72-degree sectors, one thorn each, so a burst
             // always covers every direction; e.g. thorn3 lands between 144.5 and 216 degrees.

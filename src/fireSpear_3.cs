@@ -26,8 +26,8 @@ public class fireSpear_3 : MonoBehaviour
         {
             // The integer overload of Random.Range excludes its maximum, so the x offset is a
             // whole number from -18 to 17.
-            GameObject thorn = Instantiate(fireball, new Vector2(transform.position.x + Random.Range(-18, 18), transform.position.y ), Quaternion.Euler(0, 0, -90), hero.GetComponent<HeroStats>().nextRoomObjects.GetComponent<LinkToObjects>().Obj_1.transform.parent) as GameObject;
-            GameObject thorn2 = Instantiate(fireball, new Vector2(transform.position.x + Random.Range(-18, 18), transform.position.y ), Quaternion.Euler(0, 0, -90), hero.GetComponent<HeroStats>().nextRoomObjects.GetComponent<LinkToObjects>().Obj_1.transform.parent) as GameObject;
+            GameObject thorn = Instantiate(fireball, new Vector2(transform.position.x + Random.Range(-18, 18), transform.position.y ), Quaternion.Euler(0, 0, -90), hero.GetComponent<HeroStats>().nextRoomObjects.GetComponent<LinkToObjects>().Obj_1.transform.parent);
+            GameObject thorn2 = Instantiate(fireball, new Vector2(transform.position.x + Random.Range(-18, 18), transform.position.y ), Quaternion.Euler(0, 0, -90), hero.GetComponent<HeroStats>().nextRoomObjects.GetComponent<LinkToObjects>().Obj_1.transform.parent);
 
             thorn.GetComponent<SpellDamage>().hero = hero;
             thorn2.GetComponent<SpellDamage>().hero = hero;

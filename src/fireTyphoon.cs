@@ -25,7 +25,7 @@ public class FireTyphoon : MonoBehaviour
 
         if (spawnTimer>= spawnCycle && allTimer<=4)
         {
-            GameObject thorn = Instantiate(fireball, transform.position, transform.rotation, hero.GetComponent<HeroStats>().nextRoomObjects.GetComponent<LinkToObjects>().Obj_1.transform.parent) as GameObject;
+            GameObject thorn = Instantiate(fireball, transform.position, transform.rotation, hero.GetComponent<HeroStats>().nextRoomObjects.GetComponent<LinkToObjects>().Obj_1.transform.parent);
          
             if (r == true)
             {

@@ -26,7 +26,7 @@ public class iceDagSkill_1 : MonoBehaviour
         // When maxNumber is zero, nothing spawns, but the lifetime countdown still runs.
         if (spawnTimer >= spawnCycle && number < maxNumber)
         {
-            GameObject thor = Instantiate(thorn, transform.position, Quaternion.Euler(0, 0, -90), hero.GetComponent<HeroStats>().nextRoomObjects.GetComponent<LinkToObjects>().Obj_1.transform.parent) as GameObject;
+            GameObject thor = Instantiate(thorn, transform.position, Quaternion.Euler(0, 0, -90), hero.GetComponent<HeroStats>().nextRoomObjects.GetComponent<LinkToObjects>().Obj_1.transform.parent);
 
             thor.GetComponent<SpellDamage>().damage = damage;
             thor.GetComponent<SpellDamage>().hero = hero;

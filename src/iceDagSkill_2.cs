@@ -18,7 +18,7 @@ public class iceDagSkill_2 : MonoBehaviour
         if (col.tag == "Ground")
         {
             // The trap spawns upright (Quaternion.identity), whatever the projectile's rotation.
-            GameObject trap = Instantiate(iceTrap, transform.position, Quaternion.identity, hero.GetComponent<HeroStats>().nextRoomObjects.GetComponent<LinkToObjects>().Obj_1.transform.parent) as GameObject;
+            GameObject trap = Instantiate(iceTrap, transform.position, Quaternion.identity, hero.GetComponent<HeroStats>().nextRoomObjects.GetComponent<LinkToObjects>().Obj_1.transform.parent);
             trap.GetComponent<SpellDamage>().damage = damage;
             trap.GetComponent<SpellDamage>().hero = hero;
             trap.GetComponent<SpellDamage>().SkillLevel = level;

@@ -22,7 +22,7 @@ public class iceTurMissile : MonoBehaviour
             {
                 // The IceTurret prefab must carry iceTurret in this branch, and poisonSnake plus
                 // playSoundEvent in the other.
-                GameObject trap = Instantiate(IceTurret, transform.position, Quaternion.identity, hero.GetComponent<HeroStats>().nextRoomObjects.GetComponent<LinkToObjects>().Obj_1.transform.parent) as GameObject;
+                GameObject trap = Instantiate(IceTurret, transform.position, Quaternion.identity, hero.GetComponent<HeroStats>().nextRoomObjects.GetComponent<LinkToObjects>().Obj_1.transform.parent);
                 trap.GetComponent<iceTurret>().damage = damage;
                 trap.GetComponent<iceTurret>().hero = hero;
                 trap.GetComponent<iceTurret>().level = level;
@@ -31,7 +31,7 @@ public class iceTurMissile : MonoBehaviour
             {
                 // The snake takes on the hero's rotation so that it faces the same way as the
                 // hero.
-                GameObject trap = Instantiate(IceTurret, transform.position, hero.transform.rotation, hero.GetComponent<HeroStats>().nextRoomObjects.GetComponent<LinkToObjects>().Obj_1.transform.parent) as GameObject;
+                GameObject trap = Instantiate(IceTurret, transform.position, hero.transform.rotation, hero.GetComponent<HeroStats>().nextRoomObjects.GetComponent<LinkToObjects>().Obj_1.transform.parent);
                 trap.GetComponent<poisonSnake>().damage = damage;
                 trap.GetComponent<playSoundEvent>().hero = hero;
                 trap.GetComponent<poisonSnake>().hero = hero;

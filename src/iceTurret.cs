@@ -24,8 +24,8 @@ public class iceTurret : MonoBehaviour
         // lifeTimer is advanced after this check, so the test sees the previous frame's age.
         if (cycleTimer >= cycleSpawn && lifeTimer<=3)
         {
-            GameObject trap1 = Instantiate(missile, SpawnRight.position, SpawnRight.rotation, hero.GetComponent<HeroStats>().nextRoomObjects.GetComponent<LinkToObjects>().Obj_1.transform.parent) as GameObject;
-            GameObject trap2 = Instantiate(missile, SpawnLeft.position, SpawnLeft.rotation, hero.GetComponent<HeroStats>().nextRoomObjects.GetComponent<LinkToObjects>().Obj_1.transform.parent) as GameObject;
+            GameObject trap1 = Instantiate(missile, SpawnRight.position, SpawnRight.rotation, hero.GetComponent<HeroStats>().nextRoomObjects.GetComponent<LinkToObjects>().Obj_1.transform.parent);
+            GameObject trap2 = Instantiate(missile, SpawnLeft.position, SpawnLeft.rotation, hero.GetComponent<HeroStats>().nextRoomObjects.GetComponent<LinkToObjects>().Obj_1.transform.parent);
 
             trap1.GetComponent<SpellDamage>().hero = hero;
             trap2.GetComponent<SpellDamage>().hero = hero;

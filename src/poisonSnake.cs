@@ -42,7 +42,7 @@ public class poisonSnake : MonoBehaviour
 
     public void spawnMissile()
     {
-        GameObject ball = Instantiate(missile, missileSpawn.position, transform.rotation, hero.GetComponent<HeroStats>().nextRoomObjects.GetComponent<LinkToObjects>().Obj_1.transform.parent) as GameObject;
+        GameObject ball = Instantiate(missile, missileSpawn.position, transform.rotation, hero.GetComponent<HeroStats>().nextRoomObjects.GetComponent<LinkToObjects>().Obj_1.transform.parent);
         // The owner is read from playSoundEvent.hero, so that field must be set on the prefab as
         // well as this class's hero.
         ball.GetComponent<SpellDamage>().hero = gameObject.GetComponent<playSoundEvent>().hero;

@@ -24,7 +24,7 @@ public class spearIce_2 : MonoBehaviour
 
         if (spawnTimer >= spawnCycle && allTimer <= 2)
         {
-            GameObject thorn1 = Instantiate(thorn, new Vector2(transform.position.x , transform.position.y + Random.Range(-9, 9)), transform.rotation, hero.GetComponent<HeroStats>().nextRoomObjects.GetComponent<LinkToObjects>().Obj_1.transform.parent) as GameObject;
+            GameObject thorn1 = Instantiate(thorn, new Vector2(transform.position.x , transform.position.y + Random.Range(-9, 9)), transform.rotation, hero.GetComponent<HeroStats>().nextRoomObjects.GetComponent<LinkToObjects>().Obj_1.transform.parent);
              
             thorn1.GetComponent<SpellDamage>().hero = hero;
             thorn1.GetComponent<SpellDamage>().SkillLevel = level;

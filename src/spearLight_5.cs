@@ -19,7 +19,7 @@ public class spearLight_5 : MonoBehaviour
             rotObj.LookAt(col.GetComponent<EnemyStats>().DamagePosition);
             // The missile takes its rotation from rotParent while only rotObj is aimed, so rotObj
             // should sit under rotParent for the aim to reach the missile.
-            GameObject m = Instantiate(missile, rotObj.position, rotParent.rotation, hero.GetComponent<HeroStats>().nextRoomObjects.GetComponent<LinkToObjects>().Obj_1.transform.parent) as GameObject;
+            GameObject m = Instantiate(missile, rotObj.position, rotParent.rotation, hero.GetComponent<HeroStats>().nextRoomObjects.GetComponent<LinkToObjects>().Obj_1.transform.parent);
             m.GetComponent<SpellDamage>().hero = hero;
             m.GetComponent<SpellDamage>().damage = damage;
             hero.GetComponent<HeroController>().play(hero.GetComponent<HeroMagic>().FireSword_1_Sound);
