@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 13 for the frostbitten, the giant, the swamp guard, the toxic and the werewolf.</summary>
+/// <summary>Enemy behaviour of the frostbitten, the giant, the swamp guard, the toxic and the werewolf.</summary>
 public class EnemyBehaviourMoreTests
 {
     static Animator An(GameObject e) { return e.GetComponent<Animator>(); }

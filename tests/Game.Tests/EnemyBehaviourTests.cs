@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 13 for the archer, citizen, elite executioner, elite mage, fencer and fire mage.</summary>
+/// <summary>Enemy behaviour of the archer, citizen, elite executioner, elite mage, fencer and fire mage.</summary>
 public class EnemyBehaviourTests
 {
     static MonoBehaviour[] Kinds(Scene s)

@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-/// <summary>Job 10: each skill object, placed as the game spawns it, run through frames and contacts.</summary>
+/// <summary>Each skill object, placed as the game spawns it, run through frames and contacts.</summary>
 public class SkillObjectTests
 {
     /// <summary>A skill object spawned by the game: hero, damage 10 and level 2 set on its script.</summary>

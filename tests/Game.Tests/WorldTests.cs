@@ -16,7 +16,7 @@ public class WorldTests : IDisposable
         return TestScene.Start();
     }
 
-    // Job 15: the panel shows the next step's cost in English; Upgrade spends the shared stock and
+    // The panel shows the next step's cost in English; Upgrade spends the shared stock and
     // refreshes this rune's skills and the other panel.
     [Fact]
     public void RunePanelShowsCostAndUpgradeSpendsStock()
@@ -105,7 +105,7 @@ public class WorldTests : IDisposable
         }
     }
 
-    // Job 16: a "Hero" contact fades to black; after 0.3 s the hero and camera are in the next
+    // A "Hero" contact fades to black; after 0.3 s the hero and camera are in the next
     // room, the backgrounds switch, the old room goes and the next set is spawned and handed on.
     [Fact]
     public void RoomTransitionMovesHeroAndSwapsRoomObjects()
@@ -147,7 +147,7 @@ public class WorldTests : IDisposable
         Assert.False(s.plotObject.activeSelf);
     }
 
-    // Job 17: inside the zone the camera stops following on x only; leaving gives it back.
+    // Inside the zone the camera stops following on x only; leaving gives it back.
     [Fact]
     public void CameraLimitStopsFollowingOnItsAxis()
     {
@@ -164,7 +164,7 @@ public class WorldTests : IDisposable
         Assert.Equal(new Vector3(10, 7, -42), s.cam.transform.position);
     }
 
-    // Job 18: the dialogue opens, control is taken, menus close and the trigger is used up.
+    // The dialogue opens, control is taken, menus close and the trigger is used up.
     [Fact]
     public void DialogueTriggerTakesControlOnce()
     {
@@ -181,7 +181,7 @@ public class WorldTests : IDisposable
         Assert.True(s.HC.ControlOn);
     }
 
-    // Job 18: the pickup shows its message, pauses the game, grants each flagged skill with its
+    // The pickup shows its message, pauses the game, grants each flagged skill with its
     // message, and is used up.
     [Fact]
     public void SkillPickupGrantsFlaggedSkillsOnce()
@@ -200,7 +200,7 @@ public class WorldTests : IDisposable
         Assert.Single(s.canvas.GetComponent<AudioSource>().played, c => c == s.HC.helpSound);
     }
 
-    // Job 19: a weapon opens the box once with both sounds; its items become pickable after
+    // A weapon opens the box once with both sounds; its items become pickable after
     // 0.6 s; a saved box loads open with its items gone.
     [Fact]
     public void BoxOpensOnceAndLoadsOpen()
