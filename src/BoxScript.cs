@@ -10,7 +10,7 @@ public class BoxScript : MonoBehaviour
     public GameObject item_2;
     public AudioClip boxOpen;
     float timer;
-    bool t;
+    bool timerOn;
 
     void Start()
     {
@@ -31,14 +31,14 @@ public class BoxScript : MonoBehaviour
     /// </summary>
     void Update()
     {
-        if (t)
+        if (timerOn)
         {
             timer += Time.deltaTime;
             if (timer >= 0.6f)
             {
                 if (item_1 != null) { item_1.GetComponent<BoxCollider2D>().enabled = true; }
                 if (item_2 != null) { item_2.GetComponent<BoxCollider2D>().enabled = true; }
-                t = false;
+                timerOn = false;
             }
         }
     }
@@ -50,7 +50,7 @@ public class BoxScript : MonoBehaviour
             GetComponent<Animator>().SetBool("Open", true);
             hero.GetComponent<HeroController>().play(boxOpen);
             hero.GetComponent<HeroController>().play(hero.GetComponent<HeroController>().PunchDamage);
-            t = true;
+            timerOn = true;
             isOpen = true;
         }
     }

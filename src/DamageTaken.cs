@@ -19,12 +19,12 @@ public class DamageTaken : MonoBehaviour
         // alive, health above zero and not astral.
         if (col.tag == "EnemyDamage" && !HC.damageTaken && !HC.damageTakenCD && !HC.Dead && HS.health > 0 && !HS.astral)
         {
-            bool hC = true;
+            bool canHit = true;
             // A roll fully dodges sources flagged NoRollDamage; other sources go on to the two
             // branches below.
-            if (HC.roll && col.GetComponent<EnemyDamage>().NoRollDamage) {hC = false;}
+            if (HC.roll && col.GetComponent<EnemyDamage>().NoRollDamage) {canHit = false;}
 
-            if (hC)
+            if (canHit)
             {
                 // Plain hits respect the iframes flag, while damageOnRoll sources in the next
                 // branch ignore it; a source with damageOnRoll never runs this branch.

@@ -413,13 +413,13 @@ public class EnemyStats : MonoBehaviour
         {
             // Destroy and onlyEnemy missiles are consumed on contact, but only while this enemy is
             // alive; missiles pass through corpses.
-            bool deestrSKILL = false;
+            bool destrSkill = false;
 
             if (col.GetComponent<SpellDamage>().type == SpellDamage.MissileType.destroy || col.GetComponent<SpellDamage>().type == SpellDamage.MissileType.onlyEnemy)
             {
                 if (health > 0)
                 {
-                    deestrSKILL = true;
+                    destrSkill = true;
                 }
             }
 
@@ -432,12 +432,12 @@ public class EnemyStats : MonoBehaviour
                 if (!col.GetComponent<SpellDamage>().damagePosition)
                 {
                     weapPos = col.transform;
-                    missileDamage(col.GetComponent<SpellDamage>().damage, 0, false, deestrSKILL, col.GetComponent<SpellDamage>());
+                    missileDamage(col.GetComponent<SpellDamage>().damage, 0, false, destrSkill, col.GetComponent<SpellDamage>());
                 }
 
                 if (col.GetComponent<SpellDamage>().damagePosition)
                 {
-                    missileDamage(col.GetComponent<SpellDamage>().damage, 0, true, deestrSKILL, col.GetComponent<SpellDamage>());
+                    missileDamage(col.GetComponent<SpellDamage>().damage, 0, true, destrSkill, col.GetComponent<SpellDamage>());
                 }
 
                 hero.GetComponent<HeroController>().play(col.GetComponent<SpellDamage>().DamageSound);
@@ -448,12 +448,12 @@ public class EnemyStats : MonoBehaviour
                 if (!col.GetComponent<SpellDamage>().damagePosition)
                 {
                     weapPos = col.transform;
-                    missileDamage(col.GetComponent<SpellDamage>().damage, 1, false, deestrSKILL, col.GetComponent<SpellDamage>());
+                    missileDamage(col.GetComponent<SpellDamage>().damage, 1, false, destrSkill, col.GetComponent<SpellDamage>());
                 }
 
                 if (col.GetComponent<SpellDamage>().damagePosition)
                 {
-                    missileDamage(col.GetComponent<SpellDamage>().damage, 1, true, deestrSKILL, col.GetComponent<SpellDamage>());
+                    missileDamage(col.GetComponent<SpellDamage>().damage, 1, true, destrSkill, col.GetComponent<SpellDamage>());
                 }
 
                 hero.GetComponent<HeroController>().play(col.GetComponent<SpellDamage>().DamageSound);
@@ -466,12 +466,12 @@ public class EnemyStats : MonoBehaviour
                     if (!col.GetComponent<SpellDamage>().damagePosition)
                     {
                         weapPos = col.transform;
-                        missileDamage(col.GetComponent<SpellDamage>().damage, 2, false, deestrSKILL, col.GetComponent<SpellDamage>());
+                        missileDamage(col.GetComponent<SpellDamage>().damage, 2, false, destrSkill, col.GetComponent<SpellDamage>());
                     }
 
                     if (col.GetComponent<SpellDamage>().damagePosition)
                     {
-                        missileDamage(col.GetComponent<SpellDamage>().damage, 2, true, deestrSKILL, col.GetComponent<SpellDamage>());
+                        missileDamage(col.GetComponent<SpellDamage>().damage, 2, true, destrSkill, col.GetComponent<SpellDamage>());
                     }
                 }
 
@@ -480,7 +480,7 @@ public class EnemyStats : MonoBehaviour
                 if (col.GetComponent<SpellDamage>().SpearIce_1)
                 {
                     weapPos = col.transform;
-                    missileDamage(col.GetComponent<SpellDamage>().damage, 8, false, deestrSKILL, col.GetComponent<SpellDamage>());
+                    missileDamage(col.GetComponent<SpellDamage>().damage, 8, false, destrSkill, col.GetComponent<SpellDamage>());
                 }
 
                 hero.GetComponent<HeroController>().play(col.GetComponent<SpellDamage>().DamageSound);
@@ -491,12 +491,12 @@ public class EnemyStats : MonoBehaviour
                 if (!col.GetComponent<SpellDamage>().damagePosition)
                 {
                     weapPos = col.transform;
-                    missileDamage(col.GetComponent<SpellDamage>().damage, 3, false, deestrSKILL, col.GetComponent<SpellDamage>());
+                    missileDamage(col.GetComponent<SpellDamage>().damage, 3, false, destrSkill, col.GetComponent<SpellDamage>());
                 }
 
                 if (col.GetComponent<SpellDamage>().damagePosition)
                 {
-                    missileDamage(col.GetComponent<SpellDamage>().damage, 3, true, deestrSKILL, col.GetComponent<SpellDamage>());
+                    missileDamage(col.GetComponent<SpellDamage>().damage, 3, true, destrSkill, col.GetComponent<SpellDamage>());
                 }
 
                 hero.GetComponent<HeroController>().play(col.GetComponent<SpellDamage>().DamageSound);
@@ -507,12 +507,12 @@ public class EnemyStats : MonoBehaviour
                 if (!col.GetComponent<SpellDamage>().damagePosition)
                 {
                     weapPos = col.transform;
-                    missileDamage(col.GetComponent<SpellDamage>().damage, 4, false, deestrSKILL, col.GetComponent<SpellDamage>());
+                    missileDamage(col.GetComponent<SpellDamage>().damage, 4, false, destrSkill, col.GetComponent<SpellDamage>());
                 }
 
                 if (col.GetComponent<SpellDamage>().damagePosition)
                 {
-                    missileDamage(col.GetComponent<SpellDamage>().damage, 4, true, deestrSKILL, col.GetComponent<SpellDamage>());
+                    missileDamage(col.GetComponent<SpellDamage>().damage, 4, true, destrSkill, col.GetComponent<SpellDamage>());
                 }
 
                 hero.GetComponent<HeroController>().play(col.GetComponent<SpellDamage>().DamageSound);
@@ -523,12 +523,12 @@ public class EnemyStats : MonoBehaviour
                 if (!col.GetComponent<SpellDamage>().damagePosition)
                 {
                     weapPos = col.transform;
-                    missileDamage(col.GetComponent<SpellDamage>().damage, 5, false, deestrSKILL, col.GetComponent<SpellDamage>());
+                    missileDamage(col.GetComponent<SpellDamage>().damage, 5, false, destrSkill, col.GetComponent<SpellDamage>());
                 }
 
                 if (col.GetComponent<SpellDamage>().damagePosition)
                 {
-                    missileDamage(col.GetComponent<SpellDamage>().damage, 5, true, deestrSKILL, col.GetComponent<SpellDamage>());
+                    missileDamage(col.GetComponent<SpellDamage>().damage, 5, true, destrSkill, col.GetComponent<SpellDamage>());
                 }
 
                 hero.GetComponent<HeroController>().play(col.GetComponent<SpellDamage>().DamageSound);
@@ -539,12 +539,12 @@ public class EnemyStats : MonoBehaviour
                 if (!col.GetComponent<SpellDamage>().damagePosition)
                 {
                     weapPos = col.transform;
-                    missileDamage(col.GetComponent<SpellDamage>().damage, 6, false, deestrSKILL, col.GetComponent<SpellDamage>());
+                    missileDamage(col.GetComponent<SpellDamage>().damage, 6, false, destrSkill, col.GetComponent<SpellDamage>());
                 }
 
                 if (col.GetComponent<SpellDamage>().damagePosition)
                 {
-                    missileDamage(col.GetComponent<SpellDamage>().damage, 6, true, deestrSKILL, col.GetComponent<SpellDamage>());
+                    missileDamage(col.GetComponent<SpellDamage>().damage, 6, true, destrSkill, col.GetComponent<SpellDamage>());
                 }
 
                 hero.GetComponent<HeroController>().play(col.GetComponent<SpellDamage>().DamageSound);
@@ -555,12 +555,12 @@ public class EnemyStats : MonoBehaviour
                 if (!col.GetComponent<SpellDamage>().damagePosition)
                 {
                     weapPos = col.transform;
-                    missileDamage(col.GetComponent<SpellDamage>().damage, 7, false, deestrSKILL, col.GetComponent<SpellDamage>());
+                    missileDamage(col.GetComponent<SpellDamage>().damage, 7, false, destrSkill, col.GetComponent<SpellDamage>());
                 }
 
                 if (col.GetComponent<SpellDamage>().damagePosition)
                 {
-                    missileDamage(col.GetComponent<SpellDamage>().damage, 7, true, deestrSKILL, col.GetComponent<SpellDamage>());
+                    missileDamage(col.GetComponent<SpellDamage>().damage, 7, true, destrSkill, col.GetComponent<SpellDamage>());
                 }
 
                 hero.GetComponent<HeroController>().play(col.GetComponent<SpellDamage>().DamageSound);
@@ -589,16 +589,15 @@ public class EnemyStats : MonoBehaviour
     {
         if (health > 0 && heroCont.attack)
         {
-            GameObject dmgEffect = heroStat.dmgEffect;
             // effctSize sets the hit effect's scale. Crits and perk procs enlarge it.
             float effctSize = 3;
 
             // Records the last rune element that hit. It picks the effect tint below, and if
             // several match, the last one applied wins.
-            int playRuneSound = 0;
-            // timer_move is passed to each behaviour script's DMG. Heavier weapons pass larger
+            int runeTint = 0;
+            // staggerChance is passed to each behaviour script's DMG. Heavier weapons pass larger
             // values: 13 unarmed, 29 dagger, 40 sword, 47 spear, 70 hammer.
-            int timer_move = -1;
+            int staggerChance = -1;
 
             if (dmgType == 0 && !ghost)
             {
@@ -616,7 +615,7 @@ public class EnemyStats : MonoBehaviour
                     roomDmg = (dmg / 100) * 65;
                 }
 
-                timer_move = 13;
+                staggerChance = 13;
                 health -= roomDmg;
                 Text tDMG = Instantiate(heroCont.DamageText, weapPos.position, Quaternion.identity, heroCont.worldCanvas.GetComponent<LinkToObjects>().Obj_1.transform.parent);
                 tDMG.text = "-" + Mathf.RoundToInt(roomDmg);
@@ -626,7 +625,7 @@ public class EnemyStats : MonoBehaviour
 
             if (dmgType == 1)
             {
-                timer_move = 40;
+                staggerChance = 40;
 
                 if (hero.GetComponent<HeroStats>().isEquip_1)
                 {
@@ -681,7 +680,7 @@ public class EnemyStats : MonoBehaviour
                         health -= roomDmg;
                         Text dText = Instantiate(heroCont.BurningText, new Vector2(weapPos.position.x + 2.5f, weapPos.position.y + 1.75f), Quaternion.identity, heroCont.worldCanvas.GetComponent<LinkToObjects>().Obj_1.transform.parent);
                         dText.text = "-" + Mathf.RoundToInt(roomDmg);
-                        playRuneSound = 1;
+                        runeTint = 1;
                         heroCont.play(heroCont.FireDamage);
                     }
 
@@ -693,7 +692,7 @@ public class EnemyStats : MonoBehaviour
                         health -= roomDmg;
                         Text dText = Instantiate(heroCont.IceText, new Vector2(weapPos.position.x + 2.5f, weapPos.position.y + 1.75f), Quaternion.identity, heroCont.worldCanvas.GetComponent<LinkToObjects>().Obj_1.transform.parent);
                         dText.text = "-" + Mathf.RoundToInt(roomDmg);
-                        playRuneSound = 2;
+                        runeTint = 2;
                         heroCont.play(heroCont.IceDamage);
                     }
 
@@ -705,7 +704,7 @@ public class EnemyStats : MonoBehaviour
                         health -= roomDmg;
                         Text dText = Instantiate(heroCont.LightningText, new Vector2(weapPos.position.x + 2.5f, weapPos.position.y + 1.75f), Quaternion.identity, heroCont.worldCanvas.GetComponent<LinkToObjects>().Obj_1.transform.parent);
                         dText.text = "-" + Mathf.RoundToInt(roomDmg);
-                        playRuneSound = 3;
+                        runeTint = 3;
                         heroCont.play(heroCont.LightningDamage);
 
                     }
@@ -719,7 +718,7 @@ public class EnemyStats : MonoBehaviour
                         health -= roomDmg;
                         Text dText = Instantiate(heroCont.PoisonText, new Vector2(weapPos.position.x + 2.5f, weapPos.position.y + 1.75f), Quaternion.identity, heroCont.worldCanvas.GetComponent<LinkToObjects>().Obj_1.transform.parent);
                         dText.text = "-" + Mathf.RoundToInt(roomDmg);
-                        playRuneSound = 4;
+                        runeTint = 4;
                         heroCont.play(heroCont.FireDamage);
                     }
                 }
@@ -770,7 +769,7 @@ public class EnemyStats : MonoBehaviour
                         health -= roomDmg;
                         Text dText = Instantiate(heroCont.BurningText, new Vector2(weapPos.position.x + 2.5f, weapPos.position.y + 1.75f), Quaternion.identity, heroCont.worldCanvas.GetComponent<LinkToObjects>().Obj_1.transform.parent);
                         dText.text = "-" + Mathf.RoundToInt(roomDmg);
-                        playRuneSound = 1;
+                        runeTint = 1;
                         heroCont.play(heroCont.FireDamage);
                     }
 
@@ -782,7 +781,7 @@ public class EnemyStats : MonoBehaviour
                         health -= roomDmg;
                         Text dText = Instantiate(heroCont.IceText, new Vector2(weapPos.position.x + 2.5f, weapPos.position.y + 1.75f), Quaternion.identity, heroCont.worldCanvas.GetComponent<LinkToObjects>().Obj_1.transform.parent);
                         dText.text = "-" + Mathf.RoundToInt(roomDmg);
-                        playRuneSound = 2;
+                        runeTint = 2;
                         heroCont.play(heroCont.IceDamage);
                     }
 
@@ -794,7 +793,7 @@ public class EnemyStats : MonoBehaviour
                         health -= roomDmg;
                         Text dText = Instantiate(heroCont.LightningText, new Vector2(weapPos.position.x + 2.5f, weapPos.position.y + 1.75f), Quaternion.identity, heroCont.worldCanvas.GetComponent<LinkToObjects>().Obj_1.transform.parent);
                         dText.text = "-" + Mathf.RoundToInt(roomDmg);
-                        playRuneSound = 3;
+                        runeTint = 3;
                         heroCont.play(heroCont.LightningDamage);
 
                     }
@@ -807,7 +806,7 @@ public class EnemyStats : MonoBehaviour
                         health -= roomDmg;
                         Text dText = Instantiate(heroCont.PoisonText, new Vector2(weapPos.position.x + 2.5f, weapPos.position.y + 1.75f), Quaternion.identity, heroCont.worldCanvas.GetComponent<LinkToObjects>().Obj_1.transform.parent);
                         dText.text = "-" + Mathf.RoundToInt(roomDmg);
-                        playRuneSound = 4;
+                        runeTint = 4;
                         heroCont.play(heroCont.FireDamage);
                     }
                 }
@@ -816,7 +815,7 @@ public class EnemyStats : MonoBehaviour
             if (dmgType == 2)
             {
                 effctSize = 4.5f;
-                timer_move = 70;
+                staggerChance = 70;
 
                 if (hero.GetComponent<HeroStats>().isEquip_1)
                 {
@@ -839,7 +838,7 @@ public class EnemyStats : MonoBehaviour
                         health -= roomDmg;
                         Text dText = Instantiate(heroCont.BurningText, new Vector2(weapPos.position.x + 2.5f, weapPos.position.y + 1.75f), Quaternion.identity, heroCont.worldCanvas.GetComponent<LinkToObjects>().Obj_1.transform.parent);
                         dText.text = "-" + Mathf.RoundToInt(roomDmg);
-                        playRuneSound = 1;
+                        runeTint = 1;
                         heroCont.play(heroCont.FireDamage);
                     }
 
@@ -851,7 +850,7 @@ public class EnemyStats : MonoBehaviour
                         health -= roomDmg;
                         Text dText = Instantiate(heroCont.IceText, new Vector2(weapPos.position.x + 2.5f, weapPos.position.y + 1.75f), Quaternion.identity, heroCont.worldCanvas.GetComponent<LinkToObjects>().Obj_1.transform.parent);
                         dText.text = "-" + Mathf.RoundToInt(roomDmg);
-                        playRuneSound = 2;
+                        runeTint = 2;
                         heroCont.play(heroCont.IceDamage);
                     }
 
@@ -863,7 +862,7 @@ public class EnemyStats : MonoBehaviour
                         health -= roomDmg;
                         Text dText = Instantiate(heroCont.LightningText, new Vector2(weapPos.position.x + 2.5f, weapPos.position.y + 1.75f), Quaternion.identity, heroCont.worldCanvas.GetComponent<LinkToObjects>().Obj_1.transform.parent);
                         dText.text = "-" + Mathf.RoundToInt(roomDmg);
-                        playRuneSound = 3;
+                        runeTint = 3;
                         heroCont.play(heroCont.LightningDamage);
                     }
 
@@ -876,7 +875,7 @@ public class EnemyStats : MonoBehaviour
                         health -= roomDmg;
                         Text dText = Instantiate(heroCont.EarthText, new Vector2(weapPos.position.x + 2.5f, weapPos.position.y + 1.75f), Quaternion.identity, heroCont.worldCanvas.GetComponent<LinkToObjects>().Obj_1.transform.parent);
                         dText.text = "-" + Mathf.RoundToInt(roomDmg);
-                        playRuneSound = 5;
+                        runeTint = 5;
                         heroCont.play(heroCont.EarthDamage);
                     }
                 }
@@ -899,7 +898,7 @@ public class EnemyStats : MonoBehaviour
                         health -= roomDmg;
                         Text dText = Instantiate(heroCont.BurningText, new Vector2(weapPos.position.x + 2.5f, weapPos.position.y + 1.75f), Quaternion.identity, heroCont.worldCanvas.GetComponent<LinkToObjects>().Obj_1.transform.parent);
                         dText.text = "-" + Mathf.RoundToInt(roomDmg);
-                        playRuneSound = 1;
+                        runeTint = 1;
                         heroCont.play(heroCont.FireDamage);
                     }
 
@@ -911,7 +910,7 @@ public class EnemyStats : MonoBehaviour
                         health -= roomDmg;
                         Text dText = Instantiate(heroCont.IceText, new Vector2(weapPos.position.x + 2.5f, weapPos.position.y + 1.75f), Quaternion.identity, heroCont.worldCanvas.GetComponent<LinkToObjects>().Obj_1.transform.parent);
                         dText.text = "-" + Mathf.RoundToInt(roomDmg);
-                        playRuneSound = 2;
+                        runeTint = 2;
                         heroCont.play(heroCont.IceDamage);
                     }
 
@@ -923,7 +922,7 @@ public class EnemyStats : MonoBehaviour
                         health -= roomDmg;
                         Text dText = Instantiate(heroCont.LightningText, new Vector2(weapPos.position.x + 2.5f, weapPos.position.y + 1.75f), Quaternion.identity, heroCont.worldCanvas.GetComponent<LinkToObjects>().Obj_1.transform.parent);
                         dText.text = "-" + Mathf.RoundToInt(roomDmg);
-                        playRuneSound = 3;
+                        runeTint = 3;
                         heroCont.play(heroCont.LightningDamage);
                     }
 
@@ -935,7 +934,7 @@ public class EnemyStats : MonoBehaviour
                         health -= roomDmg;
                         Text dText = Instantiate(heroCont.EarthText, new Vector2(weapPos.position.x + 2.5f, weapPos.position.y + 1.75f), Quaternion.identity, heroCont.worldCanvas.GetComponent<LinkToObjects>().Obj_1.transform.parent);
                         dText.text = "-" + Mathf.RoundToInt(roomDmg);
-                        playRuneSound = 5;
+                        runeTint = 5;
                         heroCont.play(heroCont.EarthDamage);
                     }
                 }
@@ -957,7 +956,7 @@ public class EnemyStats : MonoBehaviour
             if (dmgType == 3)
             {
                 effctSize = 2.5f;
-                timer_move = 29;
+                staggerChance = 29;
 
                 if (hero.GetComponent<HeroStats>().isEquip_1)
                 {
@@ -978,7 +977,7 @@ public class EnemyStats : MonoBehaviour
                         health -= roomDmg;
                         Text dText = Instantiate(heroCont.BurningText, new Vector2(weapPos.position.x + 2.5f, weapPos.position.y + 1.75f), Quaternion.identity, heroCont.worldCanvas.GetComponent<LinkToObjects>().Obj_1.transform.parent);
                         dText.text = "-" + Mathf.RoundToInt(roomDmg);
-                        playRuneSound = 1;
+                        runeTint = 1;
                         heroCont.play(heroCont.FireDamage);
                     }
 
@@ -990,7 +989,7 @@ public class EnemyStats : MonoBehaviour
                         health -= roomDmg;
                         Text dText = Instantiate(heroCont.IceText, new Vector2(weapPos.position.x + 2.5f, weapPos.position.y + 1.75f), Quaternion.identity, heroCont.worldCanvas.GetComponent<LinkToObjects>().Obj_1.transform.parent);
                         dText.text = "-" + Mathf.RoundToInt(roomDmg);
-                        playRuneSound = 2;
+                        runeTint = 2;
                         heroCont.play(heroCont.IceDamage);
                     }
 
@@ -1002,7 +1001,7 @@ public class EnemyStats : MonoBehaviour
                         health -= roomDmg;
                         Text dText = Instantiate(heroCont.LightningText, new Vector2(weapPos.position.x + 2.5f, weapPos.position.y + 1.75f), Quaternion.identity, heroCont.worldCanvas.GetComponent<LinkToObjects>().Obj_1.transform.parent);
                         dText.text = "-" + Mathf.RoundToInt(roomDmg);
-                        playRuneSound = 3;
+                        runeTint = 3;
                         heroCont.play(heroCont.LightningDamage);
                     }
 
@@ -1016,7 +1015,7 @@ public class EnemyStats : MonoBehaviour
                         health -= roomDmg;
                         Text dText = Instantiate(heroCont.DamageText, new Vector2(weapPos.position.x + 2.5f, weapPos.position.y + 1.75f), Quaternion.identity, heroCont.worldCanvas.GetComponent<LinkToObjects>().Obj_1.transform.parent);
                         dText.text = "-" + Mathf.RoundToInt(roomDmg);
-                        playRuneSound = 6;
+                        runeTint = 6;
                         heroCont.play(heroCont.BloodDamage);
                     }
                 }
@@ -1039,7 +1038,7 @@ public class EnemyStats : MonoBehaviour
                         health -= roomDmg;
                         Text dText = Instantiate(heroCont.BurningText, new Vector2(weapPos.position.x + 2.5f, weapPos.position.y + 1.75f), Quaternion.identity, heroCont.worldCanvas.GetComponent<LinkToObjects>().Obj_1.transform.parent);
                         dText.text = "-" + Mathf.RoundToInt(roomDmg);
-                        playRuneSound = 1;
+                        runeTint = 1;
                         heroCont.play(heroCont.FireDamage);
                     }
 
@@ -1051,7 +1050,7 @@ public class EnemyStats : MonoBehaviour
                         health -= roomDmg;
                         Text dText = Instantiate(heroCont.IceText, new Vector2(weapPos.position.x + 2.5f, weapPos.position.y + 1.75f), Quaternion.identity, heroCont.worldCanvas.GetComponent<LinkToObjects>().Obj_1.transform.parent);
                         dText.text = "-" + Mathf.RoundToInt(roomDmg);
-                        playRuneSound = 2;
+                        runeTint = 2;
                         heroCont.play(heroCont.IceDamage);
                     }
 
@@ -1063,7 +1062,7 @@ public class EnemyStats : MonoBehaviour
                         health -= roomDmg;
                         Text dText = Instantiate(heroCont.LightningText, new Vector2(weapPos.position.x + 2.5f, weapPos.position.y + 1.75f), Quaternion.identity, heroCont.worldCanvas.GetComponent<LinkToObjects>().Obj_1.transform.parent);
                         dText.text = "-" + Mathf.RoundToInt(roomDmg);
-                        playRuneSound = 3;
+                        runeTint = 3;
                         heroCont.play(heroCont.LightningDamage);
                     }
 
@@ -1075,7 +1074,7 @@ public class EnemyStats : MonoBehaviour
                         health -= roomDmg;
                         Text dText = Instantiate(heroCont.DamageText, new Vector2(weapPos.position.x + 2.5f, weapPos.position.y + 1.75f), Quaternion.identity, heroCont.worldCanvas.GetComponent<LinkToObjects>().Obj_1.transform.parent);
                         dText.text = "-" + Mathf.RoundToInt(roomDmg);
-                        playRuneSound = 6;
+                        runeTint = 6;
                         heroCont.play(heroCont.BloodDamage);
                     }
                 }
@@ -1093,7 +1092,7 @@ public class EnemyStats : MonoBehaviour
 
             if (dmgType == 4)
             {
-                timer_move = 47;
+                staggerChance = 47;
                 effctSize = 3;
 
                 if (hero.GetComponent<HeroStats>().isEquip_1)
@@ -1116,7 +1115,7 @@ public class EnemyStats : MonoBehaviour
                         health -= roomDmg;
                         Text dText = Instantiate(heroCont.BurningText, new Vector2(weapPos.position.x + 2.5f, weapPos.position.y + 1.75f), Quaternion.identity, heroCont.worldCanvas.GetComponent<LinkToObjects>().Obj_1.transform.parent);
                         dText.text = "-" + Mathf.RoundToInt(roomDmg);
-                        playRuneSound = 1;
+                        runeTint = 1;
                         heroCont.play(heroCont.FireDamage);
                     }
 
@@ -1128,7 +1127,7 @@ public class EnemyStats : MonoBehaviour
                         health -= roomDmg;
                         Text dText = Instantiate(heroCont.IceText, new Vector2(weapPos.position.x + 2.5f, weapPos.position.y + 1.75f), Quaternion.identity, heroCont.worldCanvas.GetComponent<LinkToObjects>().Obj_1.transform.parent);
                         dText.text = "-" + Mathf.RoundToInt(roomDmg);
-                        playRuneSound = 2;
+                        runeTint = 2;
                         heroCont.play(heroCont.IceDamage);
                     }
 
@@ -1140,7 +1139,7 @@ public class EnemyStats : MonoBehaviour
                         health -= roomDmg;
                         Text dText = Instantiate(heroCont.LightningText, new Vector2(weapPos.position.x + 2.5f, weapPos.position.y + 1.75f), Quaternion.identity, heroCont.worldCanvas.GetComponent<LinkToObjects>().Obj_1.transform.parent);
                         dText.text = "-" + Mathf.RoundToInt(roomDmg);
-                        playRuneSound = 3;
+                        runeTint = 3;
                         heroCont.play(heroCont.LightningDamage);
                     }
 
@@ -1153,7 +1152,7 @@ public class EnemyStats : MonoBehaviour
                         health -= roomDmg;
                         Text dText = Instantiate(heroCont.LaserText, new Vector2(weapPos.position.x + 2.5f, weapPos.position.y + 1.75f), Quaternion.identity, heroCont.worldCanvas.GetComponent<LinkToObjects>().Obj_1.transform.parent);
                         dText.text = "-" + Mathf.RoundToInt(roomDmg);
-                        playRuneSound = 7;
+                        runeTint = 7;
                         heroCont.play(heroCont.LaserDamage);
                     }
                 }
@@ -1176,7 +1175,7 @@ public class EnemyStats : MonoBehaviour
                         health -= roomDmg;
                         Text dText = Instantiate(heroCont.BurningText, new Vector2(weapPos.position.x + 2.5f, weapPos.position.y + 1.75f), Quaternion.identity, heroCont.worldCanvas.GetComponent<LinkToObjects>().Obj_1.transform.parent);
                         dText.text = "-" + Mathf.RoundToInt(roomDmg);
-                        playRuneSound = 1;
+                        runeTint = 1;
                         heroCont.play(heroCont.FireDamage);
                     }
 
@@ -1188,7 +1187,7 @@ public class EnemyStats : MonoBehaviour
                         health -= roomDmg;
                         Text dText = Instantiate(heroCont.IceText, new Vector2(weapPos.position.x + 2.5f, weapPos.position.y + 1.75f), Quaternion.identity, heroCont.worldCanvas.GetComponent<LinkToObjects>().Obj_1.transform.parent);
                         dText.text = "-" + Mathf.RoundToInt(roomDmg);
-                        playRuneSound = 2;
+                        runeTint = 2;
                         heroCont.play(heroCont.IceDamage);
                     }
 
@@ -1200,7 +1199,7 @@ public class EnemyStats : MonoBehaviour
                         health -= roomDmg;
                         Text dText = Instantiate(heroCont.LightningText, new Vector2(weapPos.position.x + 2.5f, weapPos.position.y + 1.75f), Quaternion.identity, heroCont.worldCanvas.GetComponent<LinkToObjects>().Obj_1.transform.parent);
                         dText.text = "-" + Mathf.RoundToInt(roomDmg);
-                        playRuneSound = 3;
+                        runeTint = 3;
                         heroCont.play(heroCont.LightningDamage);
                     }
 
@@ -1212,7 +1211,7 @@ public class EnemyStats : MonoBehaviour
                         health -= roomDmg;
                         Text dText = Instantiate(heroCont.LaserText, new Vector2(weapPos.position.x + 2.5f, weapPos.position.y + 1.75f), Quaternion.identity, heroCont.worldCanvas.GetComponent<LinkToObjects>().Obj_1.transform.parent);
                         dText.text = "-" + Mathf.RoundToInt(roomDmg);
-                        playRuneSound = 7;
+                        runeTint = 7;
                         heroCont.play(heroCont.LaserDamage);
                     }
                 }
@@ -1230,41 +1229,41 @@ public class EnemyStats : MonoBehaviour
 
             // The hit effect is spawned at the contact point without a parent. It is tinted by the
             // last rune that hit.
-            GameObject Effect = Instantiate(dmgEffect, weapPos.position, Quaternion.identity);
+            GameObject Effect = Instantiate(heroStat.dmgEffect, weapPos.position, Quaternion.identity);
             Effect.transform.localScale = new Vector3(effctSize, effctSize, 0);
 
-            if (playRuneSound == 1)
+            if (runeTint == 1)
             {
                 Effect.GetComponent<SpriteRenderer>().color = hero.GetComponent<StatusBarScript>().FireColor;
             }
 
-            if (playRuneSound == 2)
+            if (runeTint == 2)
             {
                 Effect.GetComponent<SpriteRenderer>().color = hero.GetComponent<StatusBarScript>().iceColor;
             }
 
-            if (playRuneSound == 3)
+            if (runeTint == 3)
             {
                 Effect.GetComponent<SpriteRenderer>().color = hero.GetComponent<StatusBarScript>().LightningColor;
             }
 
-            if (playRuneSound == 4)
+            if (runeTint == 4)
             {
                 Effect.GetComponent<SpriteRenderer>().color = hero.GetComponent<StatusBarScript>().poisonColorDuration;
             }
 
             // Earth rune hits use the flame duration colour as their tint.
-            if (playRuneSound == 5)
+            if (runeTint == 5)
             {
                 Effect.GetComponent<SpriteRenderer>().color = hero.GetComponent<StatusBarScript>().flameColorDuration;
             }
 
-            if (playRuneSound == 6)
+            if (runeTint == 6)
             {
                 Effect.GetComponent<SpriteRenderer>().color = hero.GetComponent<StatusBarScript>().BloodColor;
             }
 
-            if (playRuneSound == 7)
+            if (runeTint == 7)
             {
                 Effect.GetComponent<SpriteRenderer>().color = hero.GetComponent<StatusBarScript>().LaserColor;
             }
@@ -1273,7 +1272,7 @@ public class EnemyStats : MonoBehaviour
             // attack animation ends.
             instHealthBar();
             dmgCd = true;
-            EnemyAgr(1, timer_move);
+            EnemyAgr(1, staggerChance);
         }
     }
 
@@ -2018,89 +2017,89 @@ public class EnemyStats : MonoBehaviour
     }
 
     /// <summary>
-    /// Notifies whichever behaviour scripts sit on this object. Type 1 is a melee hit, with DM as
-    /// the stagger amount. Type 2 is a missile hit, alert only. Type 3 is a heavy kick-down hit,
+    /// Notifies whichever behaviour scripts sit on this object. Type 1 is a melee hit, with
+    /// staggerChance as the stagger chance. Type 2 is a missile hit, alert only. Type 3 is a heavy kick-down hit,
     /// which sends a fixed stagger of 100.
     /// </summary>
-    void EnemyAgr(int type, int DM)
+    void EnemyAgr(int type, int staggerChance)
     {
         if (type == 1)//АГРО ВРАГА
         {
             if (GetComponent<GhoulCont>())
             {
                 GetComponent<GhoulCont>().AGR();
-                GetComponent<GhoulCont>().DMG(DM);
+                GetComponent<GhoulCont>().DMG(staggerChance);
             }
 
             if (GetComponent<ToxicCont>())
             {
                 GetComponent<ToxicCont>().AGR();
-                GetComponent<ToxicCont>().DMG(DM);
+                GetComponent<ToxicCont>().DMG(staggerChance);
             }
 
             if (GetComponent<BerserkCont>())
             {
                 GetComponent<BerserkCont>().AGR();
-                GetComponent<BerserkCont>().DMG(DM);
+                GetComponent<BerserkCont>().DMG(staggerChance);
             }
 
             if (GetComponent<CitizenCont>())
             {
                 GetComponent<CitizenCont>().AGR();
-                GetComponent<CitizenCont>().DMG(DM);
+                GetComponent<CitizenCont>().DMG(staggerChance);
             }
 
             if (GetComponent<FireMageCont>())
             {
                 GetComponent<FireMageCont>().AGR();
-                GetComponent<FireMageCont>().DMG(DM);
+                GetComponent<FireMageCont>().DMG(staggerChance);
             }
 
             if (GetComponent<SmasherCont>())
             {
                 GetComponent<SmasherCont>().AGR();
-                GetComponent<SmasherCont>().DMG(DM);
+                GetComponent<SmasherCont>().DMG(staggerChance);
             }
 
             if (GetComponent<iceDogCont>())
             {
                 GetComponent<iceDogCont>().AGR();
-                GetComponent<iceDogCont>().DMG(DM);
+                GetComponent<iceDogCont>().DMG(staggerChance);
             }
 
             if (GetComponent<ChampCont>())
             {
-                GetComponent<ChampCont>().DMG(DM);
+                GetComponent<ChampCont>().DMG(staggerChance);
             }
 
             if (GetComponent<SlugCont>())
             {
                 GetComponent<SlugCont>().AGR();
-                GetComponent<SlugCont>().DMG(DM);
+                GetComponent<SlugCont>().DMG(staggerChance);
             }
 
             if (GetComponent<HornetCon>())
             {
                 GetComponent<HornetCon>().AGR();
-                GetComponent<HornetCon>().DMG(DM);
+                GetComponent<HornetCon>().DMG(staggerChance);
             }
 
             if (GetComponent<SwampGuardCont>())
             {
                 GetComponent<SwampGuardCont>().AGR();
-                GetComponent<SwampGuardCont>().DMG(DM);
+                GetComponent<SwampGuardCont>().DMG(staggerChance);
             }
 
             if (GetComponent<FireGolemCont>())
             {
                 GetComponent<FireGolemCont>().AGR();
-                GetComponent<FireGolemCont>().DMG(DM);
+                GetComponent<FireGolemCont>().DMG(staggerChance);
             }
 
             if (GetComponent<lghSpiritCont>())
             {
                 GetComponent<lghSpiritCont>().AGR();
-                GetComponent<lghSpiritCont>().DMG(DM);
+                GetComponent<lghSpiritCont>().DMG(staggerChance);
             }
 
             if (GetComponent<GiantCont>())
@@ -2111,37 +2110,37 @@ public class EnemyStats : MonoBehaviour
             if (GetComponent<WarGolemCont>())
             {
                 GetComponent<WarGolemCont>().AGR();
-                GetComponent<WarGolemCont>().DMG(DM);
+                GetComponent<WarGolemCont>().DMG(staggerChance);
             }
 
             // An EnglishText component marks a stone guard part. The stagger goes to the
             // StoneGuardsCont on CommonEnemy.
             if (GetComponent<EnglishText>())
             {
-                GetComponent<EnemyStats>().CommonEnemy.GetComponent<StoneGuardsCont>().attack_3_stagger(DM);
+                GetComponent<EnemyStats>().CommonEnemy.GetComponent<StoneGuardsCont>().attack_3_stagger(staggerChance);
             }
 
             if (GetComponent<FencerCont>())
             {
                 GetComponent<FencerCont>().AGR();
-                GetComponent<FencerCont>().DMG(DM);
+                GetComponent<FencerCont>().DMG(staggerChance);
             }
 
             if (GetComponent<ArcherCont>())
             {
                 GetComponent<ArcherCont>().AGR();
-                GetComponent<ArcherCont>().DMG(DM);
+                GetComponent<ArcherCont>().DMG(staggerChance);
             }
 
             if (GetComponent<ArachnidCont>())
             {
                 GetComponent<ArachnidCont>().AGR();
-                GetComponent<ArachnidCont>().DMG(DM);
+                GetComponent<ArachnidCont>().DMG(staggerChance);
             }
 
             if (GetComponent<IllusionCont>())
             {
-                GetComponent<IllusionCont>().stagger(DM);
+                GetComponent<IllusionCont>().stagger(staggerChance);
             }
 
             if (GetComponent<ReaperCont>())
@@ -2162,25 +2161,25 @@ public class EnemyStats : MonoBehaviour
             if (GetComponent<FrostbittenCont>())
             {
                 GetComponent<FrostbittenCont>().AGR();
-                GetComponent<FrostbittenCont>().DMG(DM);
+                GetComponent<FrostbittenCont>().DMG(staggerChance);
             }
 
             if (GetComponent<IceSpiritCont>())
             {
                 GetComponent<IceSpiritCont>().AGR();
-                GetComponent<IceSpiritCont>().DMG(DM);
+                GetComponent<IceSpiritCont>().DMG(staggerChance);
             }
 
             if (GetComponent<IceCreatureCont>())
             {
                 GetComponent<IceCreatureCont>().AGR();
-                GetComponent<IceCreatureCont>().DMG(DM);
+                GetComponent<IceCreatureCont>().DMG(staggerChance);
             }
 
             if (GetComponent<ExperCont>())
             {
                 GetComponent<ExperCont>().AGR();
-                GetComponent<ExperCont>().DMG(DM);
+                GetComponent<ExperCont>().DMG(staggerChance);
             }
 
             if (GetComponent<LghtTotemCont>())
@@ -2191,19 +2190,19 @@ public class EnemyStats : MonoBehaviour
 
             if (GetComponent<CrazyCont>())
             {
-                GetComponent<CrazyCont>().DMG(DM);
+                GetComponent<CrazyCont>().DMG(staggerChance);
             }
 
             if (GetComponent<EliteWarCont>())
             {
                 GetComponent<EliteWarCont>().AGR();
-                GetComponent<EliteWarCont>().DMG(DM);
+                GetComponent<EliteWarCont>().DMG(staggerChance);
             }
 
             if (GetComponent<EliteMageCont>())
             {
                 GetComponent<EliteMageCont>().AGR();
-                GetComponent<EliteMageCont>().DMG(DM);
+                GetComponent<EliteMageCont>().DMG(staggerChance);
             }
 
             if (GetComponent<EliteExecCont>())
@@ -2213,28 +2212,28 @@ public class EnemyStats : MonoBehaviour
 
             if (GetComponent<ArtugisCont>())
             {
-                GetComponent<ArtugisCont>().DMG(DM);
+                GetComponent<ArtugisCont>().DMG(staggerChance);
             }
 
             if (GetComponent<WerewolfCont>())
             {
                 GetComponent<WerewolfCont>().AGR();
-                GetComponent<WerewolfCont>().DMG(DM);
+                GetComponent<WerewolfCont>().DMG(staggerChance);
             }
 
             if (GetComponent<WildHungerCont>())
             {
-                GetComponent<WildHungerCont>().DMG(DM);
+                GetComponent<WildHungerCont>().DMG(staggerChance);
             }
 
             if (GetComponent<MoriatCont>())
             {
-                GetComponent<MoriatCont>().DMG(DM);
+                GetComponent<MoriatCont>().DMG(staggerChance);
             }
 
             if (GetComponent<MoriatRuneCont>())
             {
-                GetComponent<MoriatRuneCont>().DMG(DM);
+                GetComponent<MoriatRuneCont>().DMG(staggerChance);
             }
         }
 

@@ -385,8 +385,8 @@ public class FireMageCont : MonoBehaviour
                     // After landing there is a 3 in 4 chance, on the ground and without the
                     // lightning effect, of attacking straight away with attack_1 or attack_3 at
                     // even odds; otherwise a cooldown starts.
-                    int jumpChance = Random.Range(1, 5);
-                    if (jumpChance <= 3 && OnGround && enStats.lightning == false)
+                    int landAttackChance = Random.Range(1, 5);
+                    if (landAttackChance <= 3 && OnGround && enStats.lightning == false)
                     {
                         int attackChance = Random.Range(1, 3);
                         if (attackChance == 1)
@@ -852,8 +852,8 @@ public class FireMageCont : MonoBehaviour
         // Two independent rolls of 0 to 99: the hit must pass percent and the flinch must pass
         // dmgChance. Dead or stunned mages ignore it.
         int ChanceToHit = Random.Range(0, 100);
-        int ChanceToHNotit = Random.Range(0, 100);
-        if (percent >= ChanceToHit && dmgChance >= ChanceToHNotit && enStats.health > 0 && enStats.stun == false)
+        int ChanceToDmg = Random.Range(0, 100);
+        if (percent >= ChanceToHit && dmgChance >= ChanceToDmg && enStats.health > 0 && enStats.stun == false)
         {
             rangeToHero = GetComponent<EnemyStats>().hero.transform.position.x - transform.position.x;
             if (rangeToHero > 0)

@@ -648,8 +648,8 @@ public class ToxicCont : MonoBehaviour
 
             if (whatTrophyDrop == 0)
             {
-                GameObject i = Instantiate(trophyObject_1, new Vector2(transform.position.x, transform.position.y + 4), Quaternion.identity, room.transform.parent);
-                i.GetComponent<GetEquip>().itemScript = trophyScript_1;
+                GameObject trophy = Instantiate(trophyObject_1, new Vector2(transform.position.x, transform.position.y + 4), Quaternion.identity, room.transform.parent);
+                trophy.GetComponent<GetEquip>().itemScript = trophyScript_1;
                 enStats.trophyText_1.GetComponent<EnemyBestiary>().IsOpen = true;
                 if (Application.systemLanguage == SystemLanguage.Russian ||
                      Application.systemLanguage == SystemLanguage.Ukrainian ||
@@ -664,8 +664,8 @@ public class ToxicCont : MonoBehaviour
             }
             if (whatTrophyDrop == 1)
             {
-                GameObject i = Instantiate(trophyObject_2, new Vector2(transform.position.x, transform.position.y + 4), Quaternion.identity, room.transform.parent);
-                i.GetComponent<GetEquip>().itemScript = trophyScript_2;
+                GameObject trophy = Instantiate(trophyObject_2, new Vector2(transform.position.x, transform.position.y + 4), Quaternion.identity, room.transform.parent);
+                trophy.GetComponent<GetEquip>().itemScript = trophyScript_2;
                 enStats.trophyText_2.GetComponent<EnemyBestiary>().IsOpen = true;
                 if (Application.systemLanguage == SystemLanguage.Russian ||
                      Application.systemLanguage == SystemLanguage.Ukrainian ||

@@ -17,7 +17,7 @@ public class UpgRune : MonoBehaviour {
 
     string text_1, text_2, text_3;
 
-    bool o;
+    bool labelsCaptured;
 
     public Image Icon;
     public Image LockIcon;
@@ -114,12 +114,12 @@ public class UpgRune : MonoBehaviour {
             // The translated base labels are captured only once. Later calls overwrite the same
             // Text components with the cost suffix appended. Reading them again would stack a new
             // suffix on the old one each time.
-            if (o != true) {
+            if (labelsCaptured != true) {
                 runeShardText.GetComponent<EnglishText>().translate();
                 powderText.GetComponent<EnglishText>().translate();
                 text_1 = runeShardText.text;
                 text_2 = powderText.text;
-                o = true;
+                labelsCaptured = true;
             }
 
             // This only ever unlocks the rune. A closed rune leaves the button and icons as they
@@ -315,14 +315,14 @@ public class UpgRune : MonoBehaviour {
             // The unique rune also captures the base label for its third material. It shares the
             // one flag with the normal branch, so UniqueRune is expected not to change once upd()
             // has run.
-            if (o != true) {
+            if (labelsCaptured != true) {
                 runeShardText.GetComponent<EnglishText>().translate();
                 powderText.GetComponent<EnglishText>().translate();
                 addMatText.GetComponent<EnglishText>().translate();
                 text_1 = runeShardText.text;
                 text_2 = powderText.text;
                 text_3 = addMatText.text;
-                o = true;
+                labelsCaptured = true;
             }
 
             if (runeObj.GetComponent<Equipment>().isOpen == true) {

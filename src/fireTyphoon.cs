@@ -16,7 +16,7 @@ public class FireTyphoon : MonoBehaviour
     private float spawnTimer;
     private float allTimer;
     public AudioClip spawnSound;
-    bool r;
+    bool faceRight;
 
     void Update()
     {
@@ -27,7 +27,7 @@ public class FireTyphoon : MonoBehaviour
         {
             GameObject thorn = Instantiate(fireball, transform.position, transform.rotation, hero.GetComponent<HeroStats>().nextRoomObjects.GetComponent<LinkToObjects>().Obj_1.transform.parent);
          
-            if (r == true)
+            if (faceRight == true)
             {
                 // Random.Range(15, -15) with integers yields a tilt between -14 and 15 degrees.
                 thorn.transform.rotation = Quaternion.Euler(0, 0, Random.Range(15, -15));
@@ -47,7 +47,7 @@ public class FireTyphoon : MonoBehaviour
             spawnTimer = 0;
             // Toggling after each shot makes consecutive fireballs alternate sides, with the first
             // shot facing left.
-            r = !r;
+            faceRight = !faceRight;
         }
         if (allTimer >= 5.2)
         {

@@ -7,14 +7,14 @@ public class spearLight_5 : MonoBehaviour
     public float damage;
     public Transform rotObj;
     public Transform rotParent;
-    bool o;
+    bool fired;
 
     private void OnTriggerEnter2D(Collider2D col)
     {
-        // Layer 8 colliders are the only ones that fire the missile, and the o flag stops a second
-        // enemy entering in the same physics step from spawning another before Destroy takes
-        // effect.
-        if (col.gameObject.layer == 8 && !o)
+        // Layer 8 colliders are the only ones that fire the missile, and the fired flag stops a
+        // second enemy entering in the same physics step from spawning another before Destroy
+        // takes effect.
+        if (col.gameObject.layer == 8 && !fired)
         {
             rotObj.LookAt(col.GetComponent<EnemyStats>().DamagePosition);
             // The missile takes its rotation from rotParent while only rotObj is aimed, so rotObj
@@ -23,7 +23,7 @@ public class spearLight_5 : MonoBehaviour
             m.GetComponent<SpellDamage>().hero = hero;
             m.GetComponent<SpellDamage>().damage = damage;
             hero.GetComponent<HeroController>().play(hero.GetComponent<HeroMagic>().FireSword_1_Sound);
-            o = true;
+            fired = true;
             Destroy(gameObject);
         }
     }

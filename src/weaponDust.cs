@@ -54,12 +54,12 @@ public class weaponDust : MonoBehaviour {
 					if(ch <= hero.GetComponent<HeroStats>().Runes_1.GetComponent<runeScript>().Skill_5_Chance){
 						// Two bolts are spawned, one unrotated and one turned 180° about Y, so
 						// they fly in opposite directions along the ground.
-						GameObject dmgObjLeft = Instantiate(hero.GetComponent<HeroMagic>().hamLight_5, transform.position, Quaternion.Euler(0,0,0), hero.GetComponent<HeroStats>().nextRoomObjects.GetComponent<LinkToObjects>().Obj_1.transform.parent);
-						GameObject dmgObjRight = Instantiate(hero.GetComponent<HeroMagic>().hamLight_5, transform.position, Quaternion.Euler(0,180,0), hero.GetComponent<HeroStats>().nextRoomObjects.GetComponent<LinkToObjects>().Obj_1.transform.parent);
-						dmgObjLeft.GetComponent<SpellDamage>().hero = hero;
+						GameObject dmgObjRight = Instantiate(hero.GetComponent<HeroMagic>().hamLight_5, transform.position, Quaternion.Euler(0,0,0), hero.GetComponent<HeroStats>().nextRoomObjects.GetComponent<LinkToObjects>().Obj_1.transform.parent);
+						GameObject dmgObjLeft = Instantiate(hero.GetComponent<HeroMagic>().hamLight_5, transform.position, Quaternion.Euler(0,180,0), hero.GetComponent<HeroStats>().nextRoomObjects.GetComponent<LinkToObjects>().Obj_1.transform.parent);
 						dmgObjRight.GetComponent<SpellDamage>().hero = hero;
-						dmgObjLeft.GetComponent<SpellDamage>().damage = hero.GetComponent<HeroStats>().runes * hero.GetComponent<HeroStats>().Runes_1.GetComponent<runeScript>().Skill_5_Damage;
+						dmgObjLeft.GetComponent<SpellDamage>().hero = hero;
 						dmgObjRight.GetComponent<SpellDamage>().damage = hero.GetComponent<HeroStats>().runes * hero.GetComponent<HeroStats>().Runes_1.GetComponent<runeScript>().Skill_5_Damage;
+						dmgObjLeft.GetComponent<SpellDamage>().damage = hero.GetComponent<HeroStats>().runes * hero.GetComponent<HeroStats>().Runes_1.GetComponent<runeScript>().Skill_5_Damage;
 						// The cast sound plays once for both bolts.
 						hero.GetComponent<HeroController>().play(hero.GetComponent<HeroMagic>().hamLightCast_5);
 					}
@@ -82,12 +82,12 @@ public class weaponDust : MonoBehaviour {
 				{
 					int ch = Random.Range(1, 101);
 					if(ch <= hero.GetComponent<HeroStats>().Runes_2.GetComponent<runeScript>().Skill_5_Chance){
-						GameObject dmgObjLeft = Instantiate(hero.GetComponent<HeroMagic>().hamLight_5, transform.position, Quaternion.Euler(0,0,0), hero.GetComponent<HeroStats>().nextRoomObjects.GetComponent<LinkToObjects>().Obj_1.transform.parent);
-						GameObject dmgObjRight = Instantiate(hero.GetComponent<HeroMagic>().hamLight_5, transform.position, Quaternion.Euler(0,180,0), hero.GetComponent<HeroStats>().nextRoomObjects.GetComponent<LinkToObjects>().Obj_1.transform.parent);
-						dmgObjLeft.GetComponent<SpellDamage>().hero = hero;
+						GameObject dmgObjRight = Instantiate(hero.GetComponent<HeroMagic>().hamLight_5, transform.position, Quaternion.Euler(0,0,0), hero.GetComponent<HeroStats>().nextRoomObjects.GetComponent<LinkToObjects>().Obj_1.transform.parent);
+						GameObject dmgObjLeft = Instantiate(hero.GetComponent<HeroMagic>().hamLight_5, transform.position, Quaternion.Euler(0,180,0), hero.GetComponent<HeroStats>().nextRoomObjects.GetComponent<LinkToObjects>().Obj_1.transform.parent);
 						dmgObjRight.GetComponent<SpellDamage>().hero = hero;
-						dmgObjLeft.GetComponent<SpellDamage>().damage = hero.GetComponent<HeroStats>().runes * hero.GetComponent<HeroStats>().Runes_2.GetComponent<runeScript>().Skill_5_Damage;
+						dmgObjLeft.GetComponent<SpellDamage>().hero = hero;
 						dmgObjRight.GetComponent<SpellDamage>().damage = hero.GetComponent<HeroStats>().runes * hero.GetComponent<HeroStats>().Runes_2.GetComponent<runeScript>().Skill_5_Damage;
+						dmgObjLeft.GetComponent<SpellDamage>().damage = hero.GetComponent<HeroStats>().runes * hero.GetComponent<HeroStats>().Runes_2.GetComponent<runeScript>().Skill_5_Damage;
 						hero.GetComponent<HeroController>().play(hero.GetComponent<HeroMagic>().hamLightCast_5);
 					}
 				}
