@@ -325,7 +325,7 @@ public class ArcherCont : MonoBehaviour
           // Shots are only taken when the hero is within -2 to 4 units of height. Within ±20 units
           // of range the archer always fires a single arrow; from 20 to 40 units it fires a volley
           // with 3/5 odds; beyond 40 it drops into cooldown.
-          if (OnGround && heightToHero > -2f && heightToHero < 4f && OnGround)
+          if (OnGround && heightToHero > -2f && heightToHero < 4f)
           {
             if (rangeToHero >= -20f && rangeToHero <= 20f)
             {

@@ -536,7 +536,7 @@ public class CitizenCont : MonoBehaviour
                 // continues.
                 if (attackTimer >= runBackDuration && !enStats.lightning)
                 {
-                    if (OnGround && heightToHero > -2 && heightToHero < 4 && OnGround)
+                    if (OnGround && heightToHero > -2 && heightToHero < 4)
                     {
                         if (rangeToHero >= -18 && rangeToHero <= 18)
                         {

@@ -334,7 +334,7 @@ public class EliteExecCont : MonoBehaviour
                 {
                     // The same height window used in cooldown applies: the hero must be no more
                     // than 3 below and under 10 above.
-                    if (OnGround && heightToHero > -3 && heightToHero < 10 && OnGround)
+                    if (OnGround && heightToHero > -3 && heightToHero < 10)
                     {
                         if (rangeToHero >= -25 && rangeToHero <= 25)
                         {
@@ -627,9 +627,9 @@ public class EliteExecCont : MonoBehaviour
             {
                 // The trophy is placed 4 units above the body and parented to the room's parent.
                 // room is refreshed through roomUpdate.
-                GameObject a = Instantiate(trophyObject_1, new Vector2(transform.position.x, transform.position.y + 4), Quaternion.identity, room.transform.parent);
-                a.GetComponent<GetEquip>().itemScript = trophyScript_1;
-                a.GetComponent<GetEquip>().Number = 2;
+                GameObject trophy = Instantiate(trophyObject_1, new Vector2(transform.position.x, transform.position.y + 4), Quaternion.identity, room.transform.parent);
+                trophy.GetComponent<GetEquip>().itemScript = trophyScript_1;
+                trophy.GetComponent<GetEquip>().Number = 2;
                 enStats.trophyText_1.GetComponent<EnemyBestiary>().IsOpen = true;
                 if (Application.systemLanguage == SystemLanguage.Russian || Application.systemLanguage == SystemLanguage.Belarusian || Application.systemLanguage == SystemLanguage.Ukrainian)
                 {
@@ -642,9 +642,9 @@ public class EliteExecCont : MonoBehaviour
             }
             if (index2 == 1)
             {
-                GameObject a = Instantiate(trophyObject_2, new Vector2(transform.position.x, transform.position.y + 4), Quaternion.identity, room.transform.parent);
-                a.GetComponent<GetEquip>().itemScript = trophyScript_2;
-                a.GetComponent<GetEquip>().Number = 2;
+                GameObject trophy = Instantiate(trophyObject_2, new Vector2(transform.position.x, transform.position.y + 4), Quaternion.identity, room.transform.parent);
+                trophy.GetComponent<GetEquip>().itemScript = trophyScript_2;
+                trophy.GetComponent<GetEquip>().Number = 2;
                 enStats.trophyText_2.GetComponent<EnemyBestiary>().IsOpen = true;
                 if (Application.systemLanguage == SystemLanguage.Russian || Application.systemLanguage == SystemLanguage.Belarusian || Application.systemLanguage == SystemLanguage.Ukrainian)
                 {

@@ -406,7 +406,7 @@ public class EliteMageCont : MonoBehaviour
                     
 
                     // Attacks only when grounded and the hero is between 3 below and 10 above.
-                    if (OnGround && heightToHero > -3 && heightToHero < 10 && OnGround)
+                    if (OnGround && heightToHero > -3 && heightToHero < 10)
                     {
                         // Close range (within 22 units) picks any of the three attacks evenly.
                         if (rangeToHero >= -22 && rangeToHero <= 22)

@@ -333,7 +333,7 @@ public class FencerCont : MonoBehaviour
                 // outside the height band also gives cooldown.
                 if (attackTimer >= runBackDuration && enStats.lightning == false)
                 {
-                    if (OnGround && heightToHero > -2 && heightToHero < 4 && OnGround)
+                    if (OnGround && heightToHero > -2 && heightToHero < 4)
                     {
                         if (rangeToHero >= -16 && rangeToHero <= 16)
                         {

@@ -511,7 +511,7 @@ public class FrostbittenCont : MonoBehaviour
                     // It attacks only when grounded and the hero is between 2 below and 4 above.
                     // Within 18 it picks one of three attacks at equal odds; from 18 to 35 it uses
                     // attack 3; past 35 it returns to cooldown.
-                    if (OnGround && heightToHero > -2 && heightToHero < 4 && OnGround)
+                    if (OnGround && heightToHero > -2 && heightToHero < 4)
                     {
                         if (rangeToHero >= -18 && rangeToHero <= 18)
                         {
@@ -825,8 +825,8 @@ public class FrostbittenCont : MonoBehaviour
             {
                 // The trophy is parented to the room's parent, so it belongs with the room objects
                 // instead of the dying enemy.
-                GameObject Metla = Instantiate(trophyObject_1, new Vector2(transform.position.x, transform.position.y + 4f), Quaternion.identity, room.transform.parent);
-                Metla.GetComponent<GetEquip>().itemScript = trophyScript_1;
+                GameObject trophy = Instantiate(trophyObject_1, new Vector2(transform.position.x, transform.position.y + 4f), Quaternion.identity, room.transform.parent);
+                trophy.GetComponent<GetEquip>().itemScript = trophyScript_1;
 
                 enStats.trophyText_1.GetComponent<EnemyBestiary>().IsOpen = true;
                 if(Application.systemLanguage == SystemLanguage.Russian || Application.systemLanguage == SystemLanguage.Ukrainian || Application.systemLanguage == SystemLanguage.Belarusian)
@@ -840,8 +840,8 @@ public class FrostbittenCont : MonoBehaviour
             }
             if (r == 1)
             {
-                GameObject Polza = Instantiate(trophyObject_2, new Vector2(transform.position.x, transform.position.y + 4f), Quaternion.identity, room.transform.parent);
-                Polza.GetComponent<GetEquip>().itemScript = trophyScript_2;
+                GameObject trophy = Instantiate(trophyObject_2, new Vector2(transform.position.x, transform.position.y + 4f), Quaternion.identity, room.transform.parent);
+                trophy.GetComponent<GetEquip>().itemScript = trophyScript_2;
 
                 enStats.trophyText_2.GetComponent<EnemyBestiary>().IsOpen = true;
                 if (Application.systemLanguage == SystemLanguage.Russian || Application.systemLanguage == SystemLanguage.Ukrainian || Application.systemLanguage == SystemLanguage.Belarusian)

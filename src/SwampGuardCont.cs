@@ -502,7 +502,7 @@ public class SwampGuardCont : MonoBehaviour
                 // units or lightning set, it goes to cooldown instead.
                 if (attackTimer >= runBackDuration)
                 {
-                    if (OnGround && heightToHero > -2 && heightToHero < 7 && OnGround)
+                    if (OnGround && heightToHero > -2 && heightToHero < 7)
                     {
                         if (rangeToHero >= -25 && rangeToHero <= 25 && !enStats.lightning)
                         {
@@ -765,8 +765,8 @@ public class SwampGuardCont : MonoBehaviour
             {
                 // The loot is parented to room's parent, so it belongs with the current room's
                 // objects; roomUpdate keeps room current.
-                GameObject newbox_1 = Instantiate(trophyObject_1, new Vector2(transform.position.x, transform.position.y + 4f), Quaternion.identity, room.transform.parent);
-                newbox_1.GetComponent<GetEquip>().itemScript = trophyScript_1;
+                GameObject trophy = Instantiate(trophyObject_1, new Vector2(transform.position.x, transform.position.y + 4f), Quaternion.identity, room.transform.parent);
+                trophy.GetComponent<GetEquip>().itemScript = trophyScript_1;
                 enStats.trophyText_1.GetComponent<EnemyBestiary>().IsOpen = true;
                 if (Application.systemLanguage == SystemLanguage.Russian || Application.systemLanguage == SystemLanguage.Ukrainian || Application.systemLanguage == SystemLanguage.Belarusian)
                 {
@@ -780,8 +780,8 @@ public class SwampGuardCont : MonoBehaviour
 
             if (box == 1)
             {
-                GameObject newbox_1 = Instantiate(trophyObject_2, new Vector2(transform.position.x, transform.position.y + 4f), Quaternion.identity, room.transform.parent);
-                newbox_1.GetComponent<GetEquip>().itemScript = trophyScript_2;
+                GameObject trophy = Instantiate(trophyObject_2, new Vector2(transform.position.x, transform.position.y + 4f), Quaternion.identity, room.transform.parent);
+                trophy.GetComponent<GetEquip>().itemScript = trophyScript_2;
                 enStats.trophyText_2.GetComponent<EnemyBestiary>().IsOpen = true;
                 if (Application.systemLanguage == SystemLanguage.Russian || Application.systemLanguage == SystemLanguage.Ukrainian || Application.systemLanguage == SystemLanguage.Belarusian)
                 {

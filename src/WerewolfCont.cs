@@ -347,7 +347,7 @@ public class WerewolfCont : MonoBehaviour {
                 {
                     // Attacks start only when the hero is roughly level, from 2 units below to 4
                     // above; otherwise the enemy falls back to the approach pause.
-                    if (OnGround && heightToHero > -2 && heightToHero < 4 && OnGround)
+                    if (OnGround && heightToHero > -2 && heightToHero < 4)
                     {
                         if (rangeToHero >= -18 && rangeToHero <= 18)
                         {
