@@ -641,7 +641,7 @@ public partial class HeroMagic : MonoBehaviour
                 // Spear fire is spawned at the laser slot-1 spawn point and parented to that
                 // point's parent, so it moves with the hero. It is also stored in
                 // CurrentLaserSkill_1, which means it replaces any laser held there.
-                GameObject fireSpearFire_1 = UnityEngine.Object.Instantiate(spearFire_1, LaserSkill_1_spawn.position, LaserSkill_1_spawn.rotation, LaserSkill_1_spawn.parent);
+                GameObject fireSpearFire_1 = Instantiate(spearFire_1, LaserSkill_1_spawn.position, LaserSkill_1_spawn.rotation, LaserSkill_1_spawn.parent);
                 fireSpearFire_1.GetComponent<SpellDamage>().hero = gameObject;
                 fireSpearFire_1.GetComponent<SpellDamage>().SkillLevel = 1;
                 // Damage scales with HS.runes. For example, 3 runes and a rune Skill_1_Damage of
@@ -816,7 +816,7 @@ public partial class HeroMagic : MonoBehaviour
                 LaserSpear_1 = true;
                 // The laser is parented to the spawn point's parent, so it follows that parent
                 // rather than staying fixed in the world.
-                GameObject LaserSpearLaser_1 = UnityEngine.Object.Instantiate(LaserSkill_1, LaserSkill_1_spawn.position, LaserSkill_1_spawn.rotation, LaserSkill_1_spawn.parent);
+                GameObject LaserSpearLaser_1 = Instantiate(LaserSkill_1, LaserSkill_1_spawn.position, LaserSkill_1_spawn.rotation, LaserSkill_1_spawn.parent);
                 // The spell is given the hero object before its damage is set, so the damage
                 // component has its source assigned when the damage is filled in.
                 LaserSpearLaser_1.GetComponent<SpellDamage>().hero = gameObject;

@@ -218,8 +218,7 @@ public class HeroStats : MonoBehaviour {
                     // The buff value shortens the wait. For example, with buff_1 at 2, 0.55 s
                     // becomes 0.275 s. This relies on buff_1 being above zero while buffSmn is
                     // set.
-                    float timerSmnedBuff = stmrt / buff_1;
-                    if (stmResTimer >= timerSmnedBuff) { stmRestoring = true; stmResTimer = 0; stmRes = false; }
+                    if (stmResTimer >= stmrt / buff_1) { stmRestoring = true; stmResTimer = 0; stmRes = false; }
                 }
             }
             if (!HC.attack)
@@ -234,8 +233,7 @@ public class HeroStats : MonoBehaviour {
                 }
                 else
                 {
-                    float timerSmnedBuff = stmrt / buff_1;
-                    if (stmResTimer >= timerSmnedBuff) { stmRestoring = true; stmResTimer = 0; stmRes = false; }
+                    if (stmResTimer >= stmrt / buff_1) { stmRestoring = true; stmResTimer = 0; stmRes = false; }
                 }
             }
         }
@@ -246,8 +244,7 @@ public class HeroStats : MonoBehaviour {
             // s. Under the buff, the rate is multiplied by buff_1.
             if (!buffSmn) { staminaChange((maxStamina / 1.25f + 0.06f) * Time.deltaTime, false, 0); }
             else {
-                float smnedBuff = (maxStamina / 1.25f + 0.06f) * Time.deltaTime * buff_1;
-                staminaChange(smnedBuff, false, 0);
+                staminaChange((maxStamina / 1.25f + 0.06f) * Time.deltaTime * buff_1, false, 0);
             }
         }
 
@@ -371,7 +368,7 @@ public class HeroStats : MonoBehaviour {
         // When a gain passes the threshold, the excess carries into the next level. For example,
         // with maxExp 100 and exp 90, a gain of 30 leaves exp at 20.
         if (exp == maxExp) { exp = 0; lvlUp = true; }
-        if (exp > maxExp) { float maxExpFord = exp - maxExp; exp = maxExpFord; lvlUp = true; }
+        if (exp > maxExp) { exp -= maxExp; lvlUp = true; }
 
         if (lvlUp)
         {
@@ -463,8 +460,7 @@ public class HeroStats : MonoBehaviour {
             GetComponent<Animator>().SetFloat("Speed", 0);
         }
         //ВКЛЮЧАЕТ КРАСНЫЙ ЭКРАН
-        float percentHu = health * 100 / maxHealth;
-        if (percentHu <= 20)
+        if (percentHp <= 20)
             redScreen.SetActive(true);
         else { redScreen.SetActive(false); }
 
@@ -918,7 +914,7 @@ public class HeroStats : MonoBehaviour {
         inst.transform.localScale = new Vector3(siz, siz, 0);
     }
 
-    //-------------------------------HEROCONTROLLARMOR КОРОТКИЙ МЕТОД---------------------------------
+    //-------------------------------HEROCONTROLLER КОРОТКИЙ МЕТОД---------------------------------
     public void play(AudioClip clip)
     {
         canvas.GetComponent<AudioSource>().PlayOneShot(clip);
