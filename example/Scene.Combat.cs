@@ -50,12 +50,11 @@ public partial class Scene
         Sounds(wd);
 
         //СКИЛЛЫ
-        fireSwordSkill_2 = Engine.Prefab(Trigger("FireSwordSkill_2", "Untagged"));
-        FireSwordSkill_2 fs = fireSwordSkill_2.AddComponent<FireSwordSkill_2>();
+        fireSwordSkill_2 = Skill<FireSwordSkill_2>("FireSwordSkill_2");
+        FireSwordSkill_2 fs = fireSwordSkill_2.GetComponent<FireSwordSkill_2>();
         fs.speed = 40;
         fs.Bonefire = Spell("Bonefire", SpellDamage.DamageType.Fire);
         fs.DestroyEffect = Prefab("FireSwordExplosion");
-        Sounds(fs);
 
         fireTyphoon = Skill<FireTyphoon>("FireTyphoon");
         FireTyphoon ft = fireTyphoon.GetComponent<FireTyphoon>();

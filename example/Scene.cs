@@ -272,7 +272,7 @@ public partial class Scene
         HS.ExpCounterInMenu = UI<Text>("ExpInMenu", canvas);
         HS.expPointTextInMenu = UI<Text>("ExpPoints", canvas);
         HS.upButtons = new Button[6];
-        for (int i = 0; i < 6; i++) HS.upButtons[i] = UI<Button>("Up_" + (i + 1), canvas);
+        for (int i = 0; i < HS.upButtons.Length; i++) HS.upButtons[i] = UI<Button>("Up_" + (i + 1), canvas);
         HS.Level_2_Help = Hidden("Level_2_Help", canvas);
         HS.healthSlider = UI<Slider>("HealthBar", canvas);
         HS.healthText = UI<Text>("HealthText", canvas);
@@ -295,7 +295,7 @@ public partial class Scene
         HS.dmgEffect = Prefab("DmgEffect");
         HS.dmgEffect.AddComponent<SpriteRenderer>();
         HS.astralObjects = new GameObject[15];
-        for (int i = 0; i < 15; i++) HS.astralObjects[i] = Hidden("Astral_" + i, hero);
+        for (int i = 0; i < HS.astralObjects.Length; i++) HS.astralObjects[i] = Hidden("Astral_" + i, hero);
         HS.Weapon_1 = sword;
         HS.Runes_1 = runes[0];
         HS.Weapon_2 = dagger;

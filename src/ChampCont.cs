@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The parts other scripts use: the ice slow and the stagger roll.
+/// Holds the ice slow and the stagger roll.
 /// </summary>
 public class ChampCont : MonoBehaviour
 {

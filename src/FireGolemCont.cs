@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The parts other scripts use: the ice slow, aggro and the stagger roll.
+/// Holds the ice slow, aggro and the stagger roll.
 /// </summary>
 public class FireGolemCont : MonoBehaviour
 {

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Only what EnemyStats reaches: the stagger roll.
+/// Holds the stagger roll.
 /// </summary>
 public class IllusionCont : MonoBehaviour
 {

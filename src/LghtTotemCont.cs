@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Only what EnemyStats reaches: aggro and the stagger roll.
+/// Holds aggro and the stagger roll.
 /// </summary>
 public class LghtTotemCont : MonoBehaviour
 {

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The parts other scripts use: the ice slow and aggro.
+/// Holds the ice slow and aggro.
 /// </summary>
 public class ReaperCont : MonoBehaviour
 {

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The parts other scripts use: the ice slow.
+/// Holds the ice slow.
 /// </summary>
 public class SwampMonCont : MonoBehaviour
 {
