@@ -2018,8 +2018,8 @@ public class EnemyStats : MonoBehaviour
 
     /// <summary>
     /// Notifies whichever behaviour scripts sit on this object. Type 1 is a melee hit, with
-    /// staggerChance as the stagger chance. Type 2 is a missile hit, alert only. Type 3 is a heavy kick-down hit,
-    /// which sends a fixed stagger of 100.
+    /// staggerChance as the stagger chance. Type 2 is a missile hit, alert only. Type 3 is a
+    /// heavy kick-down hit, which sends a fixed stagger of 100.
     /// </summary>
     void EnemyAgr(int type, int staggerChance)
     {
